@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Notch 0 is always the player and the rest follow the chosen opponents in order.
+/// </summary>
+public class PlayerNotchController : MonoBehaviour
+{
+    [SerializeField]
+    private List<PlayerNotchView> notches = new List<PlayerNotchView>(5);
+
+    private void Awake()
+    {
+        foreach (PlayerNotchView v in notches)
+        {
+            v.Disable();
+        }
+    }
+
+    public void UpdateNotches(List<int> opponents)
+    {
+        foreach (PlayerNotchView v in notches)
+        {
+            v.Disable();
+        }
+
+        notches[0].Enable(PlayerModel.id);
+
+        for (int i = 0; i < opponents.Count; i++)
+        {
+            // The check is against notches.Count, not notches.Count - 1, so the list needs at
+            // least opponents.Count + 1 entries or the index throws.
+            if (i < notches.Count)
+            {
+                notches[i + 1].Enable(opponents[i]);
+            }
+        }
+    }
+
+    public void AddSelf()
+    {
+        notches[0].Enable(PlayerModel.id);
+    }
+}

@@ -1,0 +1,67 @@
+using UnityEngine;
+
+
+public class Shaker : MonoBehaviour
+{    
+    private  GameObject        _obj;
+
+    private float _shakeIntensity;
+    private float _shakeDuration;
+
+    private Vector2 _shakeOffset   = new Vector2(0,0);
+    private Vector3 _Vec3          = new Vector3(0,0,0);
+
+    public void Shake(GameObject obj, float Intensity=0.05f, float Duration=0.5f, bool Force=true)
+    {
+         // Without Force, a shake already in progress keeps running, because its offset is
+         // nonzero.
+         if( !Force )
+         {
+           if( (_shakeOffset.x != 0) || (_shakeOffset.y != 0) )
+           {
+              // shaking already. abort.
+              return;
+           } 
+         }
+       
+         _obj = obj;
+
+         _shakeIntensity = Intensity;
+         _shakeDuration = Duration;
+
+         // The offset stays zero until the next FixedUpdate picks a new one.
+         _shakeOffset.Set(0,0);
+     }
+
+
+     void FixedUpdate()
+     {
+           if(_shakeDuration > 0) 
+           {
+               _shakeDuration -= Time.fixedDeltaTime;
+
+               if(_shakeDuration <= 0)
+               {
+                   _shakeOffset.Set(0,0);
+               }
+               else
+               {
+                   // Offsets fall in [0, intensity), so each step only moves the object towards +x
+                   // and +y.
+                   _shakeOffset.x = Random.Range(0, _shakeIntensity);
+                   _shakeOffset.y = Random.Range(0, _shakeIntensity);
+               }
+          }
+
+          // Shake must have set _obj before any nonzero offset appears. The offset is added to the
+          // current position, so each step builds on the last. Duration 0.5 at a 0.02 fixed step
+          // gives about 24 offset steps.
+          if( (_shakeOffset.x != 0) || (_shakeOffset.y != 0) )
+          {
+          _Vec3 = _obj.transform.position;
+          _Vec3.x += _shakeOffset.x;
+          _Vec3.y += _shakeOffset.y;
+          _obj.transform.position = _Vec3;
+          }
+     }
+}
