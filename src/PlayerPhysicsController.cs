@@ -1,6 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+/// <summary>
+/// Regular is 0 and therefore the default for unset fields.
+/// </summary>
 public enum TerrainType{
 	Regular,
 	Turf,

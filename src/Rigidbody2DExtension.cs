@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public static class Rigidbody2DExtension {
+    /// <summary>
+    /// Explosive force for 2D bodies.
+    /// </summary>
     public static void AddExplosionForce(this Rigidbody2D body, float explosionForce, Vector3 explosionPosition, float explosionRadius) {
         var dir = (body.transform.position - explosionPosition);
         // Linear falloff: at half the radius the factor is 0.5, past the radius it goes negative
@@ -9,7 +12,7 @@ public static class Rigidbody2DExtension {
 
 
         Vector3 baseForce = dir.normalized * explosionForce * wearoff;
-        body.AddForce(baseForce);
+        body.AddForce(baseForce, ForceMode2D.Impulse);
     }
 
     public static void AddExplosionForce(this Rigidbody2D body, float explosionForce, Vector3 explosionPosition, float explosionRadius, float upliftModifier) {

@@ -236,6 +236,18 @@ public enum YakSkinItem
 	
 	Facial_Nine = 198,
 	Facial_Ten = 199,
+
+	PrincessDungarees = 200,
+	CowboyHat = 201,
+	TuxedoSkin = 202,
+	PrincessTiara = 203,
+	BoxingGlovesSkin = 204,
+	NinjaMask = 205,
+	FootballKitSkin = 206,
+	CheerleaderSkin = 207,
+	BackbackSkin = 208,
+	RobotSkin = 209,
+	AlienHat = 210,
 }
 
 /// <summary>

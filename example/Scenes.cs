@@ -1,0 +1,32 @@
+// The scene builders: each makes its scene's root objects as a saved scene would hold them.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void Register()
+	{
+		foreach (string name in new[] { "Stable", "Profile", "MountainSelect", "Leaderboard", "PreRace", "Play", "Market", "GameComplete" })
+		{
+			string scene = name;
+			System.Reflection.MethodInfo m = typeof(Scenes).GetMethod(scene);
+			Engine.RegisterScene(scene, () => { if (m != null) m.Invoke(null, null); });
+		}
+	}
+
+	/// <summary>The first scene: BootSequence, whose sm is the kept prefab with SceneManager, the camera and the services that live across scenes.</summary>
+	public static void Boot()
+	{
+		SceneKit prefab = new SceneKit(true);
+		GameObject sm = prefab.Root("SceneManager", "SceneManager", "Camera", "Sound", "Loading", "LeaderboardService", "CurrencyService",
+			"IAPService", "AchievementService", "AnalyticsService", "InputManager");
+		sm.tag = "MainCamera";
+		prefab.Finish();
+
+		SceneKit scene = new SceneKit();
+		GameObject boot = scene.Root("BootSequence", "BootSequence");
+		Component bootSequence = boot.GetComponent(SceneKit.Find("BootSequence"));
+		bootSequence.GetType().GetField("sm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.SetValue(bootSequence, sm.GetComponent(SceneKit.Find("SceneManager")));
+		scene.Finish();
+	}
+}
