@@ -14,6 +14,7 @@ public class SceneKit
 	private static readonly Assembly[] Assemblies = { Assembly.Load("Assembly-CSharp"), typeof(MonoBehaviour).Assembly, Assembly.Load("Assembly-CSharp-firstpass") };
 	private static int _placed;
 	private readonly List<GameObject> _roots = new List<GameObject>();
+	private readonly List<GameObject> _hidden = new List<GameObject>();
 	private readonly bool _prefab;
 
 	/// <summary>How many elements an array or list field gets, by field name; 1 when not named.</summary>
@@ -40,6 +41,9 @@ public class SceneKit
 		return go;
 	}
 
+	/// <summary>A root that the saved scene holds inactive, as a closed modal.</summary>
+	public GameObject Hidden(GameObject root) { _hidden.Add(root); return root; }
+
 	public T Get<T>(string root) where T : Component
 	{
 		GameObject go = _roots.FirstOrDefault(r => r.name == root);
@@ -50,7 +54,7 @@ public class SceneKit
 	public void Finish()
 	{
 		foreach (GameObject root in _roots.ToList()) FillTree(root, 0);
-		foreach (GameObject root in _roots) root.SetActive(true);
+		foreach (GameObject root in _roots) root.SetActive(!_hidden.Contains(root));
 	}
 
 	private void FillTree(GameObject go, int depth)

@@ -30,3 +30,19 @@ public static partial class Scenes
 		scene.Finish();
 	}
 }
+
+public static partial class Scenes
+{
+	/// <summary>The title screen.</summary>
+	public static void Stable()
+	{
+		SceneKit kit = new SceneKit();
+		kit.Root("StableController", "StableController");
+		kit.Hidden(kit.Root("AboutModal", "AboutModalController"));
+		kit.Hidden(kit.Root("SettingsModal", "SettingsModalController"));
+		kit.Hidden(kit.Root("RacerSelectPanel"));
+		kit.Root("GameCenterButton", "GameCenterButton");
+		kit.Root("Purse", "PurseController");
+		kit.Finish();
+	}
+}

@@ -7,7 +7,45 @@ namespace UnityEngine
 {
 	public partial class Texture : Object { }
 	public partial class Texture2D : Texture { }
-	public partial class Mesh : Object { }
+	public partial class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+	}
+	public partial class MeshFilter : Component
+	{
+		public Mesh mesh = new Mesh();
+	}
+	public partial class BoxCollider : Behaviour { }
+
+	/// <summary>One side of the camera's view: the points with Dot(normal, p) + distance >= 0.</summary>
+	public partial struct Plane
+	{
+		public Vector3 normal;
+		public float distance;
+		public Plane(Vector3 normal, float distance) { this.normal = normal; this.distance = distance; }
+	}
+
+	public static partial class GeometryUtility
+	{
+		/// <summary>The four sides of an orthographic camera's view.</summary>
+		public static Plane[] CalculateFrustumPlanes(Camera camera)
+		{
+			Vector3 c = camera.transform.position;
+			float h = camera.orthographicSize, w = h * camera.aspect;
+			return new[] {
+				new Plane(Vector3.right, -(c.x - w)), new Plane(Vector3.left, c.x + w),
+				new Plane(Vector3.up, -(c.y - h)), new Plane(Vector3.down, c.y + h) };
+		}
+		public static bool TestPlanesAABB(Plane[] planes, Bounds bounds)
+		{
+			foreach (Plane p in planes)
+			{
+				Vector3 far = new Vector3(p.normal.x >= 0 ? bounds.max.x : bounds.min.x, p.normal.y >= 0 ? bounds.max.y : bounds.min.y, 0);
+				if (Vector3.Dot(p.normal, far) + p.distance < 0) return false;
+			}
+			return true;
+		}
+	}
 
 	public partial class Material : Object
 	{

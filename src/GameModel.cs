@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Made once at boot by BootSequence; nothing else asks anything of it.
+/// </summary>
+public class GameModel
+{
+	public GameModel()
+	{
+	}
+}
