@@ -15,6 +15,7 @@ public class SceneKit
 	private static int _placed;
 	private readonly List<GameObject> _roots = new List<GameObject>();
 	private readonly List<GameObject> _hidden = new List<GameObject>();
+	private readonly Dictionary<GameObject, Type> _primary = new Dictionary<GameObject, Type>();
 	private readonly bool _prefab;
 
 	/// <summary>How many elements an array or list field gets, by field name; 1 when not named.</summary>
@@ -24,10 +25,10 @@ public class SceneKit
 
 	public static Type Find(string typeName)
 	{
-		return Assemblies.Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
+		return Assemblies.Select(a => a.GetType(typeName) ?? a.GetType("UnityEngine." + typeName)).FirstOrDefault(t => t != null);
 	}
 
-	/// <summary>A root object named after its first component, holding the named components that exist.</summary>
+	/// <summary>A root object holding the named components that exist; a field of its first component's type refers to it.</summary>
 	public GameObject Root(string name, params string[] components)
 	{
 		GameObject go = _prefab ? Engine.NewPrefab(name) : new GameObject(name);
@@ -35,7 +36,9 @@ public class SceneKit
 		foreach (string c in components)
 		{
 			Type t = Find(c);
-			if (t != null) go.AddComponent(t);
+			if (t == null) continue;
+			go.AddComponent(t);
+			if (!_primary.ContainsKey(go)) _primary[go] = t;
 		}
 		_roots.Add(go);
 		return go;
@@ -107,7 +110,8 @@ public class SceneKit
 		foreach (GameObject root in _roots)
 		{
 			if (type == typeof(GameObject) && root.name == name) return root;
-			if (typeof(Component).IsAssignableFrom(type) && root.GetComponent(type) != null) return root.GetComponent(type);
+			Type primary;
+			if (typeof(Component).IsAssignableFrom(type) && _primary.TryGetValue(root, out primary) && type.IsAssignableFrom(primary)) return root.GetComponent(type);
 		}
 		if (!typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject))
 		{

@@ -41,7 +41,7 @@ public static partial class Scenes
 		kit.Hidden(kit.Root("AboutModal", "AboutModalController"));
 		kit.Hidden(kit.Root("SettingsModal", "SettingsModalController"));
 		kit.Hidden(kit.Root("RacerSelectPanel"));
-		kit.Root("GameCenterButton", "GameCenterButton");
+		kit.Root("GameCenterButton", "GameCenterButton", "ClickButton");
 		kit.Root("Purse", "PurseController");
 		kit.Finish();
 	}

@@ -378,9 +378,19 @@ namespace UnityEngine
 				{
 					if (f.Name == "_parent" || f.Name == "_children" || f.IsNotSerialized) continue;
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!Serializable(f.FieldType)) continue;
 					f.SetValue(to, MapValue(f.GetValue(from), map));
 				}
 			}
+		}
+
+		/// <summary>The field types a saved object keeps: values, strings, engine types, objects, [Serializable] classes, and arrays and lists of those.</summary>
+		private static bool Serializable(Type t)
+		{
+			if (t.IsArray) return Serializable(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+				|| t.Assembly == typeof(Object).Assembly || t.IsSerializable;
 		}
 
 		private static object MapValue(object v, Dictionary<Object, Object> map)
