@@ -137,8 +137,9 @@ namespace UnityEngine
 			{
 				string dir = Environment.GetEnvironmentVariable("RESOURCES");
 				if (dir != null) return dir;
-				for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
-					if (File.Exists(Path.Combine(d, "Game.sln"))) return Path.Combine(d, "Resources");
+				foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+					for (string d = start; d != null; d = Path.GetDirectoryName(d))
+						if (File.Exists(Path.Combine(d, "Game.sln"))) return Path.Combine(d, "Resources");
 				return "Resources";
 			}
 		}
