@@ -47,6 +47,14 @@ public class SceneKit
 	/// <summary>A root that the saved scene holds inactive, as a closed modal.</summary>
 	public GameObject Hidden(GameObject root) { _hidden.Add(root); return root; }
 
+	/// <summary>Points a serialized field of a root's component at another root (its component of the field's type, or the object itself).</summary>
+	public void Wire(GameObject from, string component, string field, GameObject to)
+	{
+		Component c = from.GetComponent(Find(component));
+		FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)to : to.GetComponent(f.FieldType));
+	}
+
 	public T Get<T>(string root) where T : Component
 	{
 		GameObject go = _roots.FirstOrDefault(r => r.name == root);

@@ -1,4 +1,7 @@
 using System;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -16,6 +19,7 @@ public static class Harness
 		Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
 		Environment.SetEnvironmentVariable("PLAYERPREFS", Prefs);
 		PlayerPrefs.Reload();
+		NoServer();
 		typeof(BootSequence).GetField("_hasBooted", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 	}
 
@@ -25,6 +29,27 @@ public static class Harness
 		Program.Start();
 		Engine.Run(frames);
 	}
+
+	/// <summary>The server stand-in on a free loopback port, with WWW_SERVER pointed at it; stopped when the test process ends.</summary>
+	public static Process StartServer(string currencyFile = null)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		string dll = Path.Combine(AppContext.BaseDirectory, "GameServer.dll");
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + (currencyFile == null ? "" : " \"" + currencyFile + "\""));
+		info.RedirectStandardOutput = true;
+		info.WorkingDirectory = Resources.Root;
+		Process server = Process.Start(info);
+		server.StandardOutput.ReadLine();
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (!server.HasExited) server.Kill(); };
+		Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:" + port);
+		return server;
+	}
+
+	/// <summary>Requests go to a closed loopback port, as when the server is down.</summary>
+	public static void NoServer() { Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:9"); }
 
 	public static string Run(params string[] commands)
 	{
