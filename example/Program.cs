@@ -1,6 +1,7 @@
 // The engine's part: registers a builder for each scene, starts the first scene holding
 // BootSequence, runs the frame loop and reads typed commands, one a line, from standard input:
-// frames N, click NAME, press NAME, release NAME, type NAME TEXT, text NAME, scene, quit.
+// frames N, click NAME, press NAME, release NAME, type NAME TEXT (NAME: a text input or its label), text NAME,
+// scene, quit.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -33,6 +34,8 @@ public static class Program
 		string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (parts.Length == 0) return true;
 		string arg = parts.Length > 1 ? parts[1] : "";
+		// A name may hold spaces (pooled copies are named "Coin Item 0"): all but type take the rest of the line.
+		if (parts[0] != "type" && parts.Length > 2) arg += " " + parts[2];
 		switch (parts[0])
 		{
 			case "frames": Engine.Run(int.Parse(arg)); break;
@@ -40,7 +43,8 @@ public static class Program
 			case "press": Touch(arg, TouchPhase.Began); break;
 			case "release": Touch(arg, TouchPhase.Ended); break;
 			case "type":
-				Touch(arg, TouchPhase.Began); Touch(arg, TouchPhase.Ended);
+				string field = InputOf(arg);
+				Touch(field, TouchPhase.Began); Touch(field, TouchPhase.Ended);
 				TouchScreenKeyboard.Type(parts.Length > 2 ? parts[2] : "");
 				Engine.Run(2);
 				break;
@@ -52,9 +56,22 @@ public static class Program
 		return true;
 	}
 
+	/// <summary>The object of that name; "PARENT/NAME" the one under that parent, as in a pooled copy whose children share names.</summary>
 	public static GameObject Named(string name)
 	{
-		return UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().FirstOrDefault(g => g.name == name);
+		int slash = name.LastIndexOf('/');
+		string parent = slash < 0 ? null : name.Substring(0, slash);
+		name = name.Substring(slash + 1);
+		return UnityEngine.Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>()
+			.FirstOrDefault(g => g.name == name && (parent == null || (g.transform.parent != null && g.transform.parent.name == parent)));
+	}
+
+	/// <summary>The text input whose label is the named object, else the named object: the field a player touches to type there.</summary>
+	private static string InputOf(string name)
+	{
+		tk2dUITextInput input = UnityEngine.Object.FindObjectsOfType(typeof(tk2dUITextInput)).Cast<tk2dUITextInput>()
+			.FirstOrDefault(i => i.inputLabel != null && i.inputLabel.name == name);
+		return input != null ? input.name : name;
 	}
 
 	/// <summary>A touch on the named object's place on screen, then one frame.</summary>

@@ -18,7 +18,7 @@ public static partial class Scenes
 	{
 		SceneKit prefab = new SceneKit(true);
 		GameObject sm = prefab.Root("SceneManager", "SceneManager", "Camera", "Sound", "Loading", "LeaderboardService", "CurrencyService",
-			"IAPService", "AchievementService", "AnalyticsService", "InputManager");
+			"AchievementService", "AnalyticsService", "InputManager");
 		sm.tag = "MainCamera";
 		prefab.Finish();
 
@@ -37,9 +37,13 @@ public static partial class Scenes
 	public static void Stable()
 	{
 		SceneKit kit = new SceneKit();
-		kit.Root("StableController", "StableController");
+		GameObject stable = kit.Root("StableController", "StableController");
+		GameObject rider = kit.Root("Rider", "SkeletonAnimation", "SpineSkinController", "SpineAnimationController");
+		kit.Wire(stable, "StableController", "SpineAnimation", rider);
+		kit.Wire(stable, "StableController", "SpineSkin", rider);
 		kit.Hidden(kit.Root("AboutModal", "AboutModalController"));
 		kit.Hidden(kit.Root("SettingsModal", "SettingsModalController"));
+		SettingsToggles(kit);
 		kit.Hidden(kit.Root("RacerSelectPanel"));
 		kit.Root("GameCenterButton", "GameCenterButton", "ClickButton");
 		kit.Root("Purse", "PurseController");

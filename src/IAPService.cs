@@ -12,16 +12,9 @@ public class IAPService : MonoBehaviour
 	public static Signal ON_PURCHASE_ENDED = new Signal ();
     public static Signal ON_PRODUCTS_FETCHED = new Signal(typeof(List<StoreKitProduct>));
 
-    void Awake ()
-	{
-		StoreKitManager.productListReceivedEvent += ( allProducts ) => {
-			Debug.Log( "received total products: " + allProducts.Count );
-            ON_PRODUCTS_FETCHED.Dispatch(allProducts);
-        };
-	}
-
 	void OnEnable ()
 	{
+		StoreKitManager.productListReceivedEvent += ProductListReceivedEvent;
 		StoreKitManager.purchaseSuccessfulEvent += PurchaseSuccessfulEvent;
 		StoreKitManager.purchaseFailedEvent += PurchaseFailedEvent;
         StoreKitManager.purchaseCancelledEvent += PurchaseCancelledEvent;
@@ -29,6 +22,7 @@ public class IAPService : MonoBehaviour
 
 	void OnDisable ()
 	{
+		StoreKitManager.productListReceivedEvent -= ProductListReceivedEvent;
 		StoreKitManager.purchaseSuccessfulEvent -= PurchaseSuccessfulEvent;
 		StoreKitManager.purchaseFailedEvent -= PurchaseFailedEvent;
         StoreKitManager.purchaseCancelledEvent -= PurchaseCancelledEvent;
@@ -49,6 +43,12 @@ public class IAPService : MonoBehaviour
 	{
 		ON_PURCHASE_STARTED.Dispatch ();
         StoreKitBinding.purchaseProduct(identifier, 1);
+    }
+
+    void ProductListReceivedEvent (List<StoreKitProduct> allProducts)
+    {
+		Debug.Log( "received total products: " + allProducts.Count );
+        ON_PRODUCTS_FETCHED.Dispatch(allProducts);
     }
 
     void PurchaseSuccessfulEvent(StoreKitTransaction transaction)

@@ -128,7 +128,8 @@ public class MarketController : MonoBehaviour {
 
 	/// <summary>
 	/// Sells the shown item when it is not owned and the player has enough coins: through
-	/// PlayerModel.UpdateSkin the price is taken and the item kept and worn, then saved.
+	/// PlayerModel.UpdateSkin the price is taken and the item kept and worn; the coins are saved there,
+	/// the skin and inventory with the player's profile.
 	/// </summary>
 	private void OnBuy(){
 		YakSkinItem item = _currentItem;
@@ -143,6 +144,7 @@ public class MarketController : MonoBehaviour {
 		}
 
 		PlayerModel.UpdateSkin(new List<YakSkinItem>{ item }, price, true);
+		PlayerService.SaveSelectedPlayer();
 		_wornSkin = new List<YakSkinItem>(PlayerModel.skin);
 		ShowItem();
 
@@ -162,6 +164,7 @@ public class MarketController : MonoBehaviour {
 		}
 
 		PlayerModel.SwapItem(item, true);
+		PlayerService.SaveSelectedPlayer();
 		_wornSkin = new List<YakSkinItem>(PlayerModel.skin);
 		ShowItem();
 

@@ -105,11 +105,11 @@ public class PlayerService
 	}
 
 	/// <summary>
-	/// -1, -2, ...: the first negative id no local player has.
+	/// -4, -5, ...: the first negative id no local player has, below the medal pace-setters' -1 to -3.
 	/// </summary>
 	private static int NextLocalID()
 	{
-		int id = -1;
+		int id = -4;
 		while(_localPlayers.Contains(id))
 		{
 			id--;
@@ -155,6 +155,14 @@ public class PlayerService
 		PlayerPrefs.SetInt(LAST_SELECTED_KEY, id);
 		PlayerPrefs.Save();
 		Debug.Log("Player selected: " + id + " " + player.ridername + " + " + player.yakname);
+	}
+
+	/// <summary>
+	/// Writes the selected player's profile again, so the skin and inventory changed in the market are kept.
+	/// </summary>
+	public static void SaveSelectedPlayer()
+	{
+		SaveProfile(Find(PlayerModel.id));
 	}
 	#endregion
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Values run from 0 to 199 with no gaps, but a category's items are not contiguous: Tops_A is 39
+/// Values run from 0 to 210 with no gaps, but a category's items are not contiguous: Tops_A is 39
 /// while Tops_J is 125. Category therefore cannot be read from a value range. Add new items at the
 /// end so existing values stay fixed.
 /// </summary>

@@ -30,6 +30,15 @@ public static class Harness
 		Engine.Run(frames);
 	}
 
+	/// <summary>A new start on the same PlayerPrefs file, as a new process would make it: new engine, prefs read again, boot.</summary>
+	public static void Restart()
+	{
+		Engine.Reset();
+		PlayerPrefs.Reload();
+		typeof(BootSequence).GetField("_hasBooted", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		Boot();
+	}
+
 	/// <summary>The server stand-in on a free loopback port, with WWW_SERVER pointed at it; stopped when the test process ends.</summary>
 	public static Process StartServer(string currencyFile = null)
 	{

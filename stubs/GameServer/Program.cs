@@ -9,8 +9,8 @@
 //       or "error: ..." when a field is missing or not a number.
 //   getghosttph.php?id=&world=&mountain=  -> the stored ghost bytes, empty when none.
 //   getranktph.php?record=&mountain=&id=  -> 1 + number of other players with a lower time on
-//       that mountain than record (or, when record is not above 0, than id's stored time);
-//       "-1" when there is neither.
+//       that mountain than record (or, when record is not above 0, than id's stored time; with
+//       neither, than no time, so every other player is better).
 //   getrecordtph.php?mountain=&record=&id= -> {"above":[...],"below":[...]} of {"id":"..","time":".."}
 //       (strings), other players only, both lists in ascending time: "above" the (up to) 10 closest
 //       with a lower time, "below" the (up to) 10 first with an equal or higher time; "0" when both
@@ -108,9 +108,9 @@ static class Program
 			case "getranktph.php":
 			{
 				int mountain = Int("mountain") ?? 0, id = Int("id") ?? 0;
-				float? time = PlayerTime(mountain, id, Float("record"));
-				if (time == null) return Utf8("-1");
-				int better = Others(mountain, id).Count(g => g.Time < time.Value);
+				// A player with no time is ranked below everyone, as getrecordtph lists them.
+				float time = PlayerTime(mountain, id, Float("record")) ?? float.MaxValue;
+				int better = Others(mountain, id).Count(g => g.Time < time);
 				return Utf8((1 + better).ToString(Inv));
 			}
 			case "getrecordtph.php":

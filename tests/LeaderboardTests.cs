@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LeaderboardTests
+{
+	/// <summary>Other players' runs on the Tutorial, ids 2, 3, ... with these times, uploaded through GhostService as a
+	/// race's finish does; returns when the uploads are done.</summary>
+	internal static void UploadRivals(params float[] times)
+	{
+		for (int i = 0; i < times.Length; i++)
+		{
+			int id = i + 2;
+			Dictionary<float, Snapshot> recording = new Dictionary<float, Snapshot>();
+			for (int t = 0; t < 3; t++) recording[t] = new Snapshot { time = t, posX = id * 10 + t, posY = 1, spineAnimation = "run" };
+			GhostService.SaveGhost(id, World.Grass, Mountain.Tutorial, recording, times[i]);
+		}
+		MountainTests.RunUntil(() => Object.FindObjectsOfType(typeof(CoroutinerInstance)).Length == 0);
+	}
+
+	/// <summary>The rows shown, top down, as id:rank.</summary>
+	internal static string Rows()
+	{
+		return string.Join(" ", Object.FindObjectsOfType(typeof(LeaderboardItemView)).Cast<LeaderboardItemView>()
+			.OrderBy(v => v.position).Select(v => v.id + ":" + v.position));
+	}
+
+	[Fact]
+	public void OnlineRowsRankTheServerRecordsAroundThePlayerPickRivalsAndOfflineShowsTheMedals()
+	{
+		Harness.Fresh();
+		Process server = Harness.StartServer();
+		MountainTests.ReturningPlayer(200f);
+		UploadRivals(100f, 150f, 300f);
+
+		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120");
+		Assert.Equal("Leaderboard", Application.loadedLevelName);
+		// Player 1 (200 s) is third of the four; the rivals are the rows ranked above, up to four.
+		Assert.Equal("2:1 3:2 1:3 4:4", Rows());
+		Assert.Equal(new[] { 2, 3 }, GhostService.GetRacePlayers);
+		Assert.Equal(3, ProgressModel.GetRank(Mountain.Tutorial));
+
+		// Offline: the player's bronze time stands between the silver and bronze pace-setters (-2, -3).
+		Harness.Run("click OfflineRankButton", "frames 10");
+		Assert.Equal("-1:1 -2:2 1:3 -3:4", Rows());
+		Assert.Empty(GhostService.GetRacePlayers);
+		server.Kill();
+	}
+
+	[Fact]
+	public void APlayerWithNoTimeGoesBelowEveryServerRecordAndRacesTheFourAbove()
+	{
+		Harness.Fresh();
+		Process server = Harness.StartServer();
+		MountainTests.ReturningPlayer(0f);
+		UploadRivals(102f, 103f, 104f, 105f, 106f);
+
+		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120");
+		Assert.Equal("2:1 3:2 4:3 5:4 6:5 1:6", Rows());
+		Assert.Equal(new[] { 3, 4, 5, 6 }, GhostService.GetRacePlayers);
+		server.Kill();
+	}
+
+	[Fact]
+	public void AFailedFetchFallsBackToTheMedalRowsWithTheUnracedPlayerLast()
+	{
+		Harness.Fresh();
+		MountainTests.ReturningPlayer(0f);
+		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120");
+		Assert.Equal("Leaderboard", Application.loadedLevelName);
+		Assert.Equal("-1:1 -2:2 -3:3 " + PlayerModel.id + ":4", Rows());
+		Assert.True(Object.FindObjectOfType<RankSwitchController>().IsOffline);
+	}
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests
+{
+	/// <summary>Boot, a player made through PlayerService (on the server when it runs, else offline) and selected, then the Tutorial race loads; gives the player's id.</summary>
+	private static int ToTheRace()
+	{
+		Harness.Boot();
+		Coroutiner.StartCoroutine(PlayerService.CreatePlayer("Ann", "Bo", Country.Nepal, MarketConstants.GetDefaultSkin(), new Dictionary<YakSkinItemClass, Color>()));
+		Engine.Run(30);
+		int id = PlayerService.GetLocalPlayerObjects()[0].id;
+		PlayerService.SelectPlayer(id);
+		ProgressModel.CurrentMountain = Mountain.Tutorial;
+		SceneManager.ChangeScene("Play");
+		return id;
+	}
+
+	private static Vector3 Yak() { return Program.Named("PlayerBody").transform.position; }
+
+	private static string Text(string name) { return Program.Text(name); }
+
+	[Fact]
+	public void TheRaceRunsFromTheCountInToTheFinishAndKeepsTheRecordAndMedal()
+	{
+		Harness.Fresh();
+		Harness.StartServer();
+		ToTheRace();
+		Harness.Run("frames 150");
+		Assert.Equal(0f, Yak().x);
+		Harness.Run("frames 300");
+		Assert.True(Yak().x > 0);
+		Harness.Run("click PauseButton");
+		string time = Text("Timer");
+		Harness.Run("frames 60");
+		Assert.Equal(time, Text("Timer"));
+		Harness.Run("click PauseButton", "frames 1100");
+
+		float record = PlayerModel.GetRecord(Mountain.Tutorial);
+		Assert.InRange(record, 16f, 18f);
+		Assert.Equal(Helpers.FormatTimeStamp(record), Text("ThisRaceTimeValue"));
+		Assert.Equal("MedalIdleGold", Program.Named("ThisMedal").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.Equal("1", Text("RankValue"));
+		// First past the line: the pace-setters' recordings reach it at their medal times.
+		Assert.Equal("1", Program.Named("PosText").GetComponent<SkeletonAnimation>().skeleton.FindSlot("character1").attachment.Name);
+		Assert.True(Program.Named("NextMountainButton").GetComponent<ClickButton>().isEnabled);
+		// One gold is not every gold: the race stays, no ending.
+		Assert.Equal(0, PlayerModel.HasSeenEnding);
+		Assert.Equal("Play", Application.loadedLevelName);
+
+		Harness.Restart();
+		Assert.Equal(record, PlayerModel.GetRecord(Mountain.Tutorial));
+	}
+
+	[Fact]
+	public void AnOfflinePlayerGetsAServerIdAtTheFinishBeforeTheGhostUploads()
+	{
+		Harness.Fresh();
+		int offline = ToTheRace();
+		Assert.True(offline < 0);
+		Harness.StartServer();
+		// The ghost is compressed on a worker thread, which takes wall time, not frames.
+		string log = Harness.Run("frames 1300");
+		for (int i = 0; i < 300 && !log.Contains("Upload status"); i++) log += Harness.Run("frames 10");
+
+		Assert.True(PlayerModel.id > 0);
+		string ghost = Environment.GetEnvironmentVariable("WWW_SERVER") + "/getghosttph.php?world=" + (int)ProgressModel.CurrentWorld + "&mountain=" + (int)Mountain.Tutorial + "&id=";
+		using (HttpClient http = new HttpClient())
+		{
+			Assert.NotEmpty(http.GetByteArrayAsync(ghost + PlayerModel.id).Result);
+			Assert.Empty(http.GetByteArrayAsync(ghost + offline).Result);
+		}
+	}
+
+	[Fact]
+	public void AHitHeadDeathRespawnsTheYakBehindTheCheckpoint()
+	{
+		Harness.Fresh();
+		ToTheRace();
+		while (Program.Named("PlayerBody") == null || Yak().x < Scenes.CheckPointX + 100) Engine.Run(10);
+		Harness.Run("click JumpButton", "frames 120");
+		Assert.Equal(1f, PlayerModel.PlayerDeaths(Death.HitHead));
+
+		Harness.Run("click JumpButton");
+		Assert.Equal(Scenes.CheckPointX - 14f, Yak().x, 1);
+	}
+
+	[Fact]
+	public void TheGameCompleteSignalFadesToTheCreditsAndSkipLeadsToMountainSelect()
+	{
+		Harness.Fresh();
+		ToTheRace();
+		Harness.Run("frames 100");
+		// What the finish panel does when every mountain has a gold.
+		PlayerModel.OnGameComplete(2);
+		FinishPanelController.ON_GAME_COMPLETE.Dispatch(2);
+		Harness.Run("frames 200");
+		Assert.Equal("GameComplete", Application.loadedLevelName);
+		Assert.NotNull(Program.Named("Congrats_2"));
+		Assert.Null(Program.Named("Congrats_1"));
+
+		Harness.Run("frames 500");
+		Assert.True(Program.Named("MainCam").transform.position.y <= 0);
+		Assert.True(Program.Named("Credits").transform.position.y > -50);
+		Harness.Run("click SkipButton", "frames 120");
+		Assert.Equal("MountainSelect", Application.loadedLevelName);
+	}
+}
