@@ -18,7 +18,7 @@ public class GhostTests
 		LeaderboardTests.UploadRivals(100f, 150f);
 
 		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120", "click RaceButton");
-		MountainTests.RunUntil(() => Application.loadedLevelName == "Play");
+		Harness.RunUntil(() => Application.loadedLevelName == "Play");
 		Assert.Equal("Play", Application.loadedLevelName);
 		// Each rival's recording, as uploaded: ticks 0 to 2, x from id * 10.
 		Assert.Equal(new[] { "2:20,21,22", "3:30,31,32" },

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -28,6 +30,28 @@ public static class Harness
 	{
 		Program.Start();
 		Engine.Run(frames);
+	}
+
+	/// <summary>Boots and makes a player through the code's own PlayerService (on the server stand-in when one runs, else
+	/// kept offline), selected; gives its id.</summary>
+	public static int NewPlayer(Dictionary<YakSkinItemClass, Color> colors = null)
+	{
+		Boot();
+		Coroutiner.StartCoroutine(PlayerService.CreatePlayer("Ann", "Bo", Country.Nepal, MarketConstants.GetDefaultSkin(), colors ?? new Dictionary<YakSkinItemClass, Color>()));
+		RunUntil(() => PlayerService.GetLocalPlayerObjects().Count > 0);
+		int id = PlayerService.GetLocalPlayerObjects()[0].id;
+		PlayerService.SelectPlayer(id);
+		return id;
+	}
+
+	/// <summary>Runs frames, letting the worker threads (ghost compression) run between them, until the condition holds.</summary>
+	public static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 2000 && !done(); i++)
+		{
+			Engine.Run(1);
+			Thread.Sleep(1);
+		}
 	}
 
 	/// <summary>A new start on the same PlayerPrefs file, as a new process would make it: new engine, prefs read again, boot.</summary>

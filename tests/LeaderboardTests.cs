@@ -17,7 +17,7 @@ public class LeaderboardTests
 			for (int t = 0; t < 3; t++) recording[t] = new Snapshot { time = t, posX = id * 10 + t, posY = 1, spineAnimation = "run" };
 			GhostService.SaveGhost(id, World.Grass, Mountain.Tutorial, recording, times[i]);
 		}
-		MountainTests.RunUntil(() => Object.FindObjectsOfType(typeof(CoroutinerInstance)).Length == 0);
+		Harness.RunUntil(() => Object.FindObjectsOfType(typeof(CoroutinerInstance)).Length == 0);
 	}
 
 	/// <summary>The rows shown, top down, as id:rank.</summary>

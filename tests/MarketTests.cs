@@ -9,10 +9,7 @@ public class MarketTests
 	/// <summary>Boots, makes a player through PlayerService (offline) holding the coins, then starts again: a returning player on the title screen.</summary>
 	private static void ReturningPlayer(int coins)
 	{
-		Harness.Boot();
-		Coroutiner.StartCoroutine(PlayerService.CreatePlayer("Ann", "Bo", Country.Nepal, MarketConstants.GetDefaultSkin(), new Dictionary<YakSkinItemClass, Color>()));
-		Engine.Run(5);
-		PlayerService.SelectPlayer(PlayerService.GetLocalPlayerObjects()[0].id);
+		Harness.NewPlayer();
 		PlayerModel.AddCoins(coins);
 		Harness.Restart();
 	}

@@ -11,23 +11,10 @@ public class MountainTests
 	/// kept offline), with that record on the Tutorial (0: none), then a new start on the title screen.</summary>
 	internal static void ReturningPlayer(float tutorialRecord)
 	{
-		Harness.Boot();
-		Coroutiner.StartCoroutine(PlayerService.CreatePlayer("Ann", "Bo", Country.Albania, MarketConstants.GetDefaultSkin(), new Dictionary<YakSkinItemClass, Color>()));
-		Engine.Run(5);
-		PlayerService.SelectPlayer(PlayerService.GetLocalPlayerObjects()[0].id);
+		Harness.NewPlayer();
 		PlayerModel.HasSetNewRecord(Mountain.Tutorial, tutorialRecord);
 		PlayerModel.SaveLocalData();
 		Harness.Restart();
-	}
-
-	/// <summary>Runs frames, letting the worker threads (ghost compression) run between them, until the condition holds.</summary>
-	internal static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 2000 && !done(); i++)
-		{
-			Engine.Run(1);
-			Thread.Sleep(1);
-		}
 	}
 
 	private static MountainClickable Clickable(Mountain m)

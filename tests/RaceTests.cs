@@ -9,11 +9,7 @@ public class RaceTests
 	/// <summary>Boot, a player made through PlayerService (on the server when it runs, else offline) and selected, then the Tutorial race loads; gives the player's id.</summary>
 	private static int ToTheRace()
 	{
-		Harness.Boot();
-		Coroutiner.StartCoroutine(PlayerService.CreatePlayer("Ann", "Bo", Country.Nepal, MarketConstants.GetDefaultSkin(), new Dictionary<YakSkinItemClass, Color>()));
-		Engine.Run(30);
-		int id = PlayerService.GetLocalPlayerObjects()[0].id;
-		PlayerService.SelectPlayer(id);
+		int id = Harness.NewPlayer();
 		ProgressModel.CurrentMountain = Mountain.Tutorial;
 		SceneManager.ChangeScene("Play");
 		return id;

@@ -20,11 +20,7 @@ public class TitleTests
 	public void AReturningPlayerIsSelectedSkinnedAndShownThePercentageOfItsSavedRecords()
 	{
 		Harness.Fresh();
-		Harness.Boot();
-		Dictionary<YakSkinItemClass, Color> colors = new Dictionary<YakSkinItemClass, Color> { { YakSkinItemClass.PlayerSkin, new Color(0.5f, 0.25f, 0.125f) } };
-		Coroutiner.StartCoroutine(PlayerService.CreatePlayer("Ann", "Bo", Country.Yaktopia, MarketConstants.GetDefaultSkin(), colors));
-		Engine.Run(5);
-		PlayerService.SelectPlayer(PlayerService.GetLocalPlayerObjects()[0].id);
+		Harness.NewPlayer(new Dictionary<YakSkinItemClass, Color> { { YakSkinItemClass.PlayerSkin, new Color(0.5f, 0.25f, 0.125f) } });
 		PlayerModel.HasSetNewRecord(Mountain.Eagle, 80f);
 		PlayerModel.HasSetNewRecord(Mountain.Elk, 200f);
 
