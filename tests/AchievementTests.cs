@@ -10,6 +10,7 @@ public class AchievementTests
 	public void AMedalSubmitsRookieOnceAfterSigningInAndSavesIt()
 	{
 		Harness.Fresh();
+		SignOut();
 		Harness.Boot();
 		int submitted = 0;
 		try

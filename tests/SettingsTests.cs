@@ -19,12 +19,13 @@ public class SettingsTests
 	public void TheHelloTipOpensTheTutorialModalAndStopsTimeUntilGotIt()
 	{
 		Harness.Fresh();
-		Harness.Boot();
+		Harness.NewPlayer();
 		// Play with the tutorial's tips, as its builder holds them once it calls TutorialTips.
 		Engine.RegisterScene("Play", () => { Scenes.Play(); SceneKit tips = new SceneKit(); Scenes.TutorialTips(tips); tips.Finish(); });
 		try
 		{
-			RecordingTests.Race(Mountain.Tutorial);
+			ProgressModel.CurrentMountain = Mountain.Tutorial;
+			SceneManager.ChangeScene("Play");
 			Assert.Contains("PlayerName: Oh Hello, Ann + Bo!", Harness.Run("frames 500", "text PlayerName"));
 			Assert.Equal(0f, Time.timeScale);
 			Harness.Run("click GotItButton");
