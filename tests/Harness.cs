@@ -30,6 +30,8 @@ public static class Harness
 	{
 		Program.Start();
 		Engine.Run(frames);
+		// The pace-setters load on a worker thread in real time; touches wait behind the loading overlay until then.
+		RunUntil(() => !Loading.isShowing);
 	}
 
 	/// <summary>Boots and makes a player through the code's own PlayerService (on the server stand-in when one runs, else

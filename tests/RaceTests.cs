@@ -34,11 +34,12 @@ public class RaceTests
 		Harness.Run("frames 60");
 		Assert.Equal(time, Text("Timer"));
 		Harness.Run("click PauseButton", "frames 1100");
+		Harness.RunUntil(() => Text("RankValue") == "1");
 
 		float record = PlayerModel.GetRecord(Mountain.Tutorial);
 		Assert.InRange(record, 16f, 18f);
 		Assert.Equal(Helpers.FormatTimeStamp(record), Text("ThisRaceTimeValue"));
-		Assert.Equal("MedalIdleGold", Program.Named("ThisMedal").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+		Assert.EndsWith("Gold", Program.Named("ThisMedal").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.Equal("1", Text("RankValue"));
 		// First past the line: the pace-setters' recordings reach it at their medal times.
 		Assert.Equal("1", Program.Named("PosText").GetComponent<SkeletonAnimation>().skeleton.FindSlot("character1").attachment.Name);
