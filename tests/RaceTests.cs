@@ -6,11 +6,11 @@ using Xunit;
 
 public class RaceTests
 {
-	/// <summary>Boot, a player made through PlayerService (on the server when it runs, else offline) and selected, then the Tutorial race loads; gives the player's id.</summary>
+	/// <summary>Boot, a player made through PlayerService (on the server when it runs, else offline) and selected, then the Eagle race loads (the Tutorial's tips would stop it); gives the player's id.</summary>
 	private static int ToTheRace()
 	{
 		int id = Harness.NewPlayer();
-		ProgressModel.CurrentMountain = Mountain.Tutorial;
+		ProgressModel.CurrentMountain = Mountain.Eagle;
 		SceneManager.ChangeScene("Play");
 		return id;
 	}
@@ -36,7 +36,7 @@ public class RaceTests
 		Harness.Run("click PauseButton", "frames 1100");
 		Harness.RunUntil(() => Text("RankValue") == "1");
 
-		float record = PlayerModel.GetRecord(Mountain.Tutorial);
+		float record = PlayerModel.GetRecord(Mountain.Eagle);
 		Assert.InRange(record, 16f, 18f);
 		Assert.Equal(Helpers.FormatTimeStamp(record), Text("ThisRaceTimeValue"));
 		Assert.EndsWith("Gold", Program.Named("ThisMedal").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
@@ -49,7 +49,7 @@ public class RaceTests
 		Assert.Equal("Play", Application.loadedLevelName);
 
 		Harness.Restart();
-		Assert.Equal(record, PlayerModel.GetRecord(Mountain.Tutorial));
+		Assert.Equal(record, PlayerModel.GetRecord(Mountain.Eagle));
 	}
 
 	[Fact]
@@ -64,7 +64,7 @@ public class RaceTests
 		for (int i = 0; i < 300 && !log.Contains("Upload status"); i++) log += Harness.Run("frames 10");
 
 		Assert.True(PlayerModel.id > 0);
-		string ghost = Environment.GetEnvironmentVariable("WWW_SERVER") + "/getghosttph.php?world=" + (int)ProgressModel.CurrentWorld + "&mountain=" + (int)Mountain.Tutorial + "&id=";
+		string ghost = Environment.GetEnvironmentVariable("WWW_SERVER") + "/getghosttph.php?world=" + (int)ProgressModel.CurrentWorld + "&mountain=" + (int)Mountain.Eagle + "&id=";
 		using (HttpClient http = new HttpClient())
 		{
 			Assert.NotEmpty(http.GetByteArrayAsync(ghost + PlayerModel.id).Result);

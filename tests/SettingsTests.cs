@@ -20,8 +20,6 @@ public class SettingsTests
 	{
 		Harness.Fresh();
 		Harness.NewPlayer();
-		// Play with the tutorial's tips, as its builder holds them once it calls TutorialTips.
-		Engine.RegisterScene("Play", () => { Scenes.Play(); SceneKit tips = new SceneKit(); Scenes.TutorialTips(tips); tips.Finish(); });
 		try
 		{
 			ProgressModel.CurrentMountain = Mountain.Tutorial;
