@@ -134,6 +134,7 @@ public class SceneKit
 		_placed++;
 		go.transform.position = new Vector3(-2000 + 3 * (_placed % 400), -1000 - 3 * (_placed / 400), 0);
 		if (type == typeof(GameObject)) return go;
+		if (type == typeof(Transform)) return go.transform;
 		Component comp = go.AddComponent(type);
 		FillTree(go, depth + 1);
 		return comp;

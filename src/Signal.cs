@@ -49,12 +49,11 @@ public class Signal {
     }
 
     public void Remove(GameObject Target, string Method) {
-        for (int i = 0; i < signalTargets.Count; i++) {
+        for (int i = signalTargets.Count - 1; i >= 0; i--) {
             SignalTarget signalTarget = signalTargets[i];
             if (Target == signalTarget.obj) {
                 if (Method == signalTarget.method) {
-                    // Removing during a forward loop without stepping i back skips the next entry.
-                    signalTargets.Remove(signalTarget);
+                    signalTargets.RemoveAt(i);
                 }
             }
         }
@@ -65,16 +64,15 @@ public class Signal {
     }
 
     public void Dispatch() {
-        for (int i = 0; i < signalTargets.Count; i++) {
-            SignalTarget signalTarget = signalTargets[i];
+        // Walks a copy, so a target removed during the dispatch takes no other target's turn.
+        foreach (SignalTarget signalTarget in signalTargets.ToArray()) {
+            if (!signalTargets.Contains(signalTarget)) continue;
             // Inactive or destroyed targets are skipped but stay registered, one-shots included,
             // so they fire once they are active again.
             if (signalTarget != null && signalTarget.obj != null && signalTarget.obj.activeInHierarchy) {
                 signalTarget.obj.SendMessage(signalTarget.method, SendMessageOptions.DontRequireReceiver);
                 if (signalTarget.isOneShot) {
                     signalTargets.Remove(signalTarget);
-                    // Steps back so the entry that shifted into this slot is not skipped.
-                    i--;
                 }
             }
         }
@@ -82,14 +80,13 @@ public class Signal {
 
     public void Dispatch(object value) {
         if (argType != null) {
-            for (int i = 0; i < signalTargets.Count; i++) {
-                SignalTarget signalTarget = signalTargets[i];
+            foreach (SignalTarget signalTarget in signalTargets.ToArray()) {
+                if (!signalTargets.Contains(signalTarget)) continue;
                 // value must be non-null, since its type is read here.
                 if (argType.Equals(value.GetType().FullName) && signalTarget != null && signalTarget.obj != null && signalTarget.obj.activeInHierarchy) {
                     signalTarget.obj.SendMessage(signalTarget.method, value, SendMessageOptions.DontRequireReceiver);
                     if (signalTarget.isOneShot) {
                         signalTargets.Remove(signalTarget);
-                        i--;
                     }
                 }
                 else {

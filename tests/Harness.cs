@@ -57,12 +57,12 @@ public static class Harness
 	}
 
 	/// <summary>A new start on the same PlayerPrefs file, as a new process would make it: new engine, prefs read again, boot.</summary>
-	public static void Restart()
+	public static void Restart(int frames = 150)
 	{
 		Engine.Reset();
 		PlayerPrefs.Reload();
 		typeof(BootSequence).GetField("_hasBooted", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-		Boot();
+		Boot(frames);
 	}
 
 	/// <summary>The server stand-in on a free loopback port, with WWW_SERVER pointed at it; stopped when the test process ends.</summary>

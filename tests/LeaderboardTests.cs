@@ -1,18 +1,21 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
 public class LeaderboardTests
 {
-	/// <summary>Other players' runs on the Tutorial, ids 2, 3, ... with these times, uploaded through GhostService as a
-	/// race's finish does; returns when the uploads are done.</summary>
+	/// <summary>Other players (ids 2, 3, ... on the server, with the local player's profile) and their runs on the Tutorial
+	/// with these times, uploaded through GhostService as a race's finish does; returns when the uploads are done.</summary>
 	internal static void UploadRivals(params float[] times)
 	{
+		HttpClient http = new HttpClient();
 		for (int i = 0; i < times.Length; i++)
 		{
-			int id = i + 2;
+			FormUrlEncodedContent profile = new FormUrlEncodedContent(new Dictionary<string, string> { { "data", PlayerPrefs.GetString("player_" + PlayerModel.id) } });
+			int id = int.Parse(http.PostAsync(System.Environment.GetEnvironmentVariable("WWW_SERVER") + "/createplayer.php", profile).Result.Content.ReadAsStringAsync().Result);
 			Dictionary<float, Snapshot> recording = new Dictionary<float, Snapshot>();
 			for (int t = 0; t < 3; t++) recording[t] = new Snapshot { time = t, posX = id * 10 + t, posY = 1, spineAnimation = "run" };
 			GhostService.SaveGhost(id, World.Grass, Mountain.Tutorial, recording, times[i]);
@@ -60,6 +63,9 @@ public class LeaderboardTests
 		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120");
 		Assert.Equal("2:1 3:2 4:3 5:4 6:5 1:6", Rows());
 		Assert.Equal(new[] { 3, 4, 5, 6 }, GhostService.GetRacePlayers);
+		// Each head shows once its player is fetched, though the notches before it leave the signal as they show.
+		Harness.Run("frames 60");
+		for (int i = 0; i < 5; i++) Assert.True(Program.Named("Notch" + i + "/Head").renderer.enabled);
 		server.Kill();
 	}
 
@@ -72,5 +78,6 @@ public class LeaderboardTests
 		Assert.Equal("Leaderboard", Application.loadedLevelName);
 		Assert.Equal("-1:1 -2:2 -3:3 " + PlayerModel.id + ":4", Rows());
 		Assert.True(Object.FindObjectOfType<RankSwitchController>().IsOffline);
+		Assert.True(Program.Named("OfflineRankButton/OnGraphic").renderer.enabled);
 	}
 }

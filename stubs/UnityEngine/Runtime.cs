@@ -126,7 +126,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Loads from Resources/ (setting RESOURCES, default the repository's Resources/): a .prefab file is a blank
-	/// GameObject named after it, a file under Audio/ an AudioClip, any other file a TextAsset. A missing path gives null.</summary>
+	/// GameObject named after it, a file under Audio/ an AudioClip (a music one as long as a loop, a minute), any other file a TextAsset. A missing path gives null.</summary>
 	public static partial class Resources
 	{
 		private static Dictionary<string, Object> _cache = new Dictionary<string, Object>();
@@ -151,7 +151,7 @@ namespace UnityEngine
 			string name = Path.GetFileNameWithoutExtension(file);
 			string rel = Path.GetRelativePath(Root, file).Replace('\\', '/');
 			if (file.EndsWith(".prefab")) o = Engine.NewPrefab(name);
-			else if (rel.StartsWith("Audio/")) o = new AudioClip { name = name };
+			else if (rel.StartsWith("Audio/")) o = new AudioClip { name = name, length = rel.StartsWith("Audio/Music/") ? 60f : 1f };
 			else o = new TextAsset { name = name, _path = file };
 			return _cache[file] = o;
 		}

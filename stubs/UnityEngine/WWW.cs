@@ -1,11 +1,12 @@
 // Stand-in for the engine's WWW and WWWForm: real HTTP through HttpClient (GET, or a multipart POST
-// when a form is given). The request is made when the WWW is created, so it is done by the next
-// frame. Setting WWW_SERVER (like http://127.0.0.1:8765) replaces scheme, host and port of every
+// when a form is given). The request is sent without blocking when the WWW is created; it is done no
+// sooner than the next frame, when the reply is waited for. Setting WWW_SERVER (like http://127.0.0.1:8765) replaces scheme, host and port of every
 // request, so the addresses the code names reach the server stand-in on this machine.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -26,10 +27,15 @@ namespace UnityEngine
 	public partial class WWW : IDisposable
 	{
 		private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		private readonly Task<HttpResponseMessage> _request;
+		private readonly int _frame = Engine.FrameCount;
+		private bool _done;
+		private string _error;
+		private byte[] _bytes;
 		public string url { get; private set; }
-		public bool isDone { get; private set; }
-		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
+		public bool isDone { get { if (!_done && Engine.FrameCount > _frame) Finish(); return _done; } }
+		public string error { get { return isDone ? _error : null; } }
+		public byte[] bytes { get { return isDone ? _bytes : null; } }
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 		public float progress { get { return isDone ? 1f : 0f; } }
 
@@ -37,19 +43,24 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
+			Uri target = Rewrite(url);
+			_request = form == null ? Client.GetAsync(target) : Client.PostAsync(target, form.content);
+		}
+
+		private void Finish()
+		{
 			try
 			{
-				Uri target = Rewrite(url);
-				HttpResponseMessage response = form == null ? Client.GetAsync(target).Result : Client.PostAsync(target, form.content).Result;
-				bytes = response.Content.ReadAsByteArrayAsync().Result;
-				if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
+				HttpResponseMessage response = _request.Result;
+				_bytes = response.Content.ReadAsByteArrayAsync().Result;
+				if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			}
 			catch (Exception e)
 			{
-				error = (e.InnerException ?? e).Message;
-				bytes = new byte[0];
+				_error = (e.InnerException ?? e).Message;
+				_bytes = new byte[0];
 			}
-			isDone = true;
+			_done = true;
 		}
 
 		private static Uri Rewrite(string url)
