@@ -17,6 +17,8 @@ public class RaceTests
 
 	private static Vector3 Yak() { return Program.Named("PlayerBody").transform.position; }
 
+	private static PlayerPhysicsController Physics() { return Program.Named("PlayerBody").GetComponent<PlayerPhysicsController>(); }
+
 	private static string Text(string name) { return Program.Text(name); }
 
 	[Fact]
@@ -33,11 +35,20 @@ public class RaceTests
 		string time = Text("Timer");
 		Harness.Run("frames 60");
 		Assert.Equal(time, Text("Timer"));
-		Harness.Run("click PauseButton", "frames 1100");
+		Harness.Run("click PauseButton", "frames 30");
+		// A jump leaves the ground and lands again; a dash speeds the yak up.
+		Harness.Run("click JumpButton", "frames 10");
+		Assert.False(Physics().IsGrounded);
+		Harness.Run("frames 150");
+		Assert.True(Physics().IsGrounded);
+		float speed = Physics().body.velocity.x;
+		Harness.Run("click DashButton", "frames 20");
+		Assert.True(Physics().body.velocity.x > speed + 1);
+		Harness.Run("frames 900");
 		Harness.RunUntil(() => Text("RankValue") == "1");
 
 		float record = PlayerModel.GetRecord(Mountain.Eagle);
-		Assert.InRange(record, 16f, 18f);
+		Assert.InRange(record, 13f, 15f);
 		Assert.Equal(Helpers.FormatTimeStamp(record), Text("ThisRaceTimeValue"));
 		Assert.EndsWith("Gold", Program.Named("ThisMedal").GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.Equal("1", Text("RankValue"));
@@ -83,6 +94,10 @@ public class RaceTests
 
 		Harness.Run("click JumpButton");
 		Assert.Equal(Scenes.CheckPointX - 14f, Yak().x, 1);
+		// Back on the ground, the yak runs under the ledge to the finish.
+		Harness.Run("frames 600");
+		Assert.Equal(Helpers.FormatTimeStamp(PlayerModel.GetRecord(Mountain.Eagle)), Text("ThisRaceTimeValue"));
+		Assert.True(PlayerModel.GetRecord(Mountain.Eagle) > 0);
 	}
 
 	[Fact]

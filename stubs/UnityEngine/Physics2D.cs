@@ -1,7 +1,11 @@
-// Stand-in for the engine's 2D physics: not a physics engine. Bodies move by their velocity each
-// fixed step (drag slows them, no gravity); collider bounds are boxes; overlaps that begin or end
-// send OnTriggerEnter2D/OnTriggerExit2D or OnCollisionEnter2D/OnCollisionExit2D to both sides;
-// Linecast, Raycast and the overlap queries test bounds against a layer mask. Joints keep values.
+// Stand-in for the engine's 2D physics: not a physics engine. Each fixed step a body gains gravity
+// times its gravityScale, a body and the bodies joined to it share their velocities by mass, and it
+// moves by its velocity (drag slows it), carrying its joined bodies at their places; collider bounds
+// are boxes; a body's solid collider that overlaps a solid one with no body (the ground) is pushed
+// back out the shorter way and loses its velocity into it; overlaps that begin or end send
+// OnTriggerEnter2D/OnTriggerExit2D or OnCollisionEnter2D/OnCollisionExit2D to both sides; Linecast,
+// Raycast and the overlap queries test bounds against a layer mask. Motors keep values; no rotation
+// from contacts, no friction.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -175,9 +179,25 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			foreach (Rigidbody2D body in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).ToList())
-				body.Step(dt);
+			List<Rigidbody2D> bodies = Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody2D>()).Where(b => !b.isKinematic).ToList();
+			foreach (Rigidbody2D body in bodies) body.velocity += gravity * body.gravityScale * dt;
+			// Each joint's body with the bodies joined to it: one velocity, and the joined ones carried at their places.
+			var joined = bodies.SelectMany(b => b.GetComponents<Joint2D>()).Where(j => j.connectedBody != null && bodies.Contains(j.connectedBody))
+				.GroupBy(j => j.GetComponent<Rigidbody2D>()).Where(g => g.Key != null && bodies.Contains(g.Key))
+				.Select(g => new { body = g.Key, parts = g.Select(j => j.connectedBody).Distinct().ToList() }).ToList();
+			foreach (var group in joined)
+			{
+				float mass = group.body.mass + group.parts.Sum(p => p.mass);
+				Vector2 momentum = group.parts.Aggregate(group.body.velocity * group.body.mass, (m, p) => m + p.velocity * p.mass);
+				foreach (Rigidbody2D part in group.parts.Append(group.body)) part.velocity = momentum / mass;
+			}
+			var places = joined.SelectMany(g => g.parts.Select(p => new { g.body, part = p, local = g.body.transform.InverseTransformPoint(p.transform.position) })).ToList();
+			foreach (Rigidbody2D body in bodies.Except(places.Select(p => p.part))) body.Step(dt);
 			List<Collider2D> all = Colliders(AllLayers);
+			foreach (Collider2D a in all.Where(c => !c.isTrigger && c.attachedRigidbody != null && bodies.Contains(c.attachedRigidbody)))
+				foreach (Collider2D b in all.Where(c => !c.isTrigger && c.attachedRigidbody == null && !Ignored(a, c)))
+					PushOut(a, b);
+			foreach (var p in places) { p.part.transform.position = p.body.transform.TransformPoint(p.local); p.part.velocity = p.body.velocity; }
 			var now = new HashSet<Tuple<Collider2D, Collider2D>>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
@@ -191,6 +211,27 @@ namespace UnityEngine
 			foreach (var pair in _touching.Where(p => !now.Contains(p)).ToList())
 				if (pair.Item1 && pair.Item2) Contact(pair.Item1, pair.Item2, "Exit");
 			_touching = now;
+		}
+
+		/// <summary>Moves a's body out of b along the axis it is less deep in, and drops its velocity into b.</summary>
+		private static void PushOut(Collider2D a, Collider2D b)
+		{
+			Bounds ba = a.bounds, bb = b.bounds;
+			float dx = Math.Min(ba.max.x - bb.min.x, bb.max.x - ba.min.x), dy = Math.Min(ba.max.y - bb.min.y, bb.max.y - ba.min.y);
+			if (dx <= 0 || dy <= 0) return;
+			Rigidbody2D body = a.attachedRigidbody;
+			float side = dy <= dx ? Math.Sign(ba.center.y - bb.center.y) : Math.Sign(ba.center.x - bb.center.x);
+			if (side == 0) side = 1;
+			if (dy <= dx)
+			{
+				body.transform.position += new Vector3(0, side * dy, 0);
+				if (body.velocity.y * side < 0) body.velocity = new Vector2(body.velocity.x, 0);
+			}
+			else
+			{
+				body.transform.position += new Vector3(side * dx, 0, 0);
+				if (body.velocity.x * side < 0) body.velocity = new Vector2(0, body.velocity.y);
+			}
 		}
 
 		private static void Contact(Collider2D a, Collider2D b, string phase)
