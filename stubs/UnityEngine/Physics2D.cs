@@ -220,15 +220,15 @@ namespace UnityEngine
 			float dx = Math.Min(ba.max.x - bb.min.x, bb.max.x - ba.min.x), dy = Math.Min(ba.max.y - bb.min.y, bb.max.y - ba.min.y);
 			if (dx <= 0 || dy <= 0) return;
 			Rigidbody2D body = a.attachedRigidbody;
-			float side = dy <= dx ? Math.Sign(ba.center.y - bb.center.y) : Math.Sign(ba.center.x - bb.center.x);
-			if (side == 0) side = 1;
 			if (dy <= dx)
 			{
+				float side = ba.center.y < bb.center.y ? -1 : 1;
 				body.transform.position += new Vector3(0, side * dy, 0);
 				if (body.velocity.y * side < 0) body.velocity = new Vector2(body.velocity.x, 0);
 			}
 			else
 			{
+				float side = ba.center.x < bb.center.x ? -1 : 1;
 				body.transform.position += new Vector3(side * dx, 0, 0);
 				if (body.velocity.x * side < 0) body.velocity = new Vector2(0, body.velocity.y);
 			}

@@ -1,7 +1,8 @@
 // Stand-in for the engine's WWW and WWWForm: real HTTP through HttpClient (GET, or a multipart POST
 // when a form is given). The request is sent without blocking when the WWW is created; it is done no
-// sooner than the next frame, when the reply is waited for. Setting WWW_SERVER (like http://127.0.0.1:8765) replaces scheme, host and port of every
-// request, so the addresses the code names reach the server stand-in on this machine.
+// sooner than the next frame, when the reply is waited for. Setting WWW_SERVER (like
+// http://127.0.0.1:8765) replaces scheme, host and port of every request, so the addresses the code
+// names reach the server stand-in on this machine.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
