@@ -15,8 +15,8 @@ public static partial class Scenes
 		SceneKit kit = new SceneKit();
 		GameObject board = kit.Root("LeaderboardController", "LeaderboardController");
 		Set(C(board, "LeaderboardController"), "LeaderboardItem", C(LeaderboardItemPrefab(), "LeaderboardItemView"));
-		kit.Root("ContentContainer");
-		kit.Root("ScrollArea", "tk2dUIScrollableArea");
+		// The rows sit under the scrollable area, which measures them.
+		kit.Root("ContentContainer").transform.SetParent(kit.Root("ScrollArea", "tk2dUIScrollableArea").transform, false);
 		kit.Root("ScrollerController", "ScrollerController");
 		kit.Root("MountainIcon", "IconSelector", "tk2dSprite");
 		kit.Root("GhostLoadingModal", "GhostLoadingModalController");
@@ -62,6 +62,8 @@ public static partial class Scenes
 		GameObject flag = Placed(Engine.NewPrefab("Flag", item.transform));
 		Set(view, "FlagSprite", Add(Placed(Engine.NewPrefab("FlagSprite", flag.transform)), "tk2dSprite"));
 		prefab.Finish();
+		// Each drawn part stands level with its row, so the scrollable area measures the rows alone.
+		foreach (Renderer part in item.GetComponentsInChildren<Renderer>(true)) part.transform.position = new Vector3(part.transform.position.x, 0, 0);
 		return item;
 	}
 }

@@ -77,9 +77,9 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		
-	    // Slows the music by 0.01 a frame whenever play is stopped, so from 1 it reaches 0 after
+	    // Slows the music by 0.01 a frame while the player is dead, so from 1 it reaches 0 after
 	    // about 100 frames, however long those frames take.
-	    if( !IsPlaying && Sound.MusicPitch > 0f ) {
+	    if( !IsAlive && Sound.MusicPitch > 0f ) {
 			Sound.MusicPitch -= 0.01f;
 		}
 		
@@ -124,8 +124,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Pitch goes back to 1, but IsPlaying is now false, so Update starts lowering it again until
-	/// QueuePlayerIn sets IsPlaying.
+	/// Pitch goes back to 1 and stays there, as the player is alive again.
 	/// </summary>
 	void OnPlayerRespawn() {
 		Sound.MusicPitch = 1f;

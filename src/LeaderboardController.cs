@@ -422,8 +422,7 @@ public class LeaderboardController : MonoBehaviour
             //Normalize re-mapped value
 
             float normY = remappedY / ScrollArea.ContentLength;
-            // The normalised value is halved before use.
-            ScrollArea.Value = normY / 2f;
+            ScrollArea.Value = normY;
 
         }
 

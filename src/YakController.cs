@@ -320,9 +320,8 @@ public class YakController : MonoBehaviour {
 				PhysicsController.DoAirSteer(1);
 			} else {
 				PhysicsController.DoJump(status);	
-				// The jump is counted only if the body is still grounded and not jumping after
-				// DoJump.
-				if (PhysicsController.IsGrounded == true && PhysicsController.IsJumping == false) {
+				// The jump is counted only if DoJump took it.
+				if (PhysicsController.IsJumping == true) {
 					_stats.jumps++;
 					AnimationController.DoJump(status, PhysicsController.body.transform);
 				}

@@ -70,6 +70,21 @@ public class LeaderboardTests
 	}
 
 	[Fact]
+	public void ALongBoardScrollsToThePlayersRowInItsMiddle()
+	{
+		Harness.Fresh();
+		Process server = Harness.StartServer();
+		MountainTests.ReturningPlayer(200f);
+		UploadRivals(Enumerable.Range(0, 19).Select(i => 100f + 10 * i + (i < 10 ? 0 : 100)).ToArray());
+
+		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120");
+		// Player 1 is 11th of 20 rows, half way down.
+		Assert.Equal("1:11", Rows().Split(' ')[10]);
+		Assert.InRange(Object.FindObjectOfType<tk2dUIScrollableArea>().Value, 0.45f, 0.55f);
+		server.Kill();
+	}
+
+	[Fact]
 	public void AFailedFetchFallsBackToTheMedalRowsWithTheUnracedPlayerLast()
 	{
 		Harness.Fresh();

@@ -94,8 +94,9 @@ public class RaceTests
 
 		Harness.Run("click JumpButton");
 		Assert.Equal(Scenes.CheckPointX - 14f, Yak().x, 1);
-		// Back on the ground, the yak runs under the ledge to the finish.
-		Harness.Run("frames 600");
+		// Back on the ground, the yak runs under the ledge to the finish, the music at its speed; the jump counted.
+		Assert.Contains("JUMPS: 1", Harness.Run("frames 600"));
+		Assert.Equal(1f, Sound.MusicPitch);
 		Assert.Equal(Helpers.FormatTimeStamp(PlayerModel.GetRecord(Mountain.Eagle)), Text("ThisRaceTimeValue"));
 		Assert.True(PlayerModel.GetRecord(Mountain.Eagle) > 0);
 	}
