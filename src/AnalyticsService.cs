@@ -67,8 +67,9 @@ public class AnalyticsService : MonoBehaviour
 			int dob = PlayerPrefs.GetInt("DOB-" + PlayerModel.id, -1);
 			if(dob != -1)
 			{
-				System.DateTime now = System.DateTime.Now;
-				System.DateTime dobTime = new System.DateTime(dob);
+				// The stored date is in seconds since 1970 (UTC), as an int holds it.
+				System.DateTime now = System.DateTime.UtcNow;
+				System.DateTime dobTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(dob);
 				TrackEvent(EventCategory.Monetisation, "TotalDaysToMonetise", System.Convert.ToSingle((now - dobTime).TotalMinutes).ToString(), System.Convert.ToInt32((now - dobTime).TotalMinutes));
 			}
 		}

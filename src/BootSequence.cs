@@ -18,12 +18,12 @@ public class BootSequence : MonoBehaviour {
 	private Scene InitialScene;
 	
 	private void Start () {
-		DontDestroyOnLoad(gameObject);
 		QualitySettings.vSyncCount = 0;
 		Application.targetFrameRate = 60;
 		if(_hasBooted){
 			return;
 		}
+		DontDestroyOnLoad(gameObject);
 		Time.timeScale = 1;
 		SelectTextures();
 		InitServices();

@@ -57,9 +57,10 @@ public class CurrencyService : MonoBehaviour
 		else if(hs_post.text != "0")
 		{
 			Debug.Log("Getting Currency from Server");
-			PlayerPrefs.SetString("currency", hs_post.text);
 			MarketConstants.ClearCurrencies();
 			AddToModel(hs_post.text);
+			// Stored only once it has parsed, so a bad reply can't break the next start.
+			PlayerPrefs.SetString("currency", hs_post.text);
 			ON_CURRENCY_FETCHED.Dispatch();
 		}
 

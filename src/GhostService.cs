@@ -164,7 +164,10 @@ public class GhostService
 			if(hs_post.text.Length == 0)
 			{
 				Debug.Log("TEXT: " + hs_post.text);
-				ON_ALL_GHOSTS_DOWNLOADED.Dispatch();
+				// A rival with no ghost leaves the race; the rest are waited for.
+				_playersToRace.Remove(id);
+				if(_ghostDatas.Count == _playersToRace.Count)
+					ON_ALL_GHOSTS_DOWNLOADED.Dispatch();
 			}
 
 
@@ -366,7 +369,7 @@ public class GhostService
 		form.AddBinaryData("data", compressor.compressedData, "tmp_name");
 		form.AddField("world", (int)world);
 		form.AddField("mountain", (int)mountain);
-		form.AddField("time", time.ToString());
+		form.AddField("time", time.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
 		WWW hs_post = new WWW(URL, form);
 		yield return hs_post;

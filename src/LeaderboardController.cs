@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -152,6 +153,9 @@ public class LeaderboardController : MonoBehaviour
     private void OnDestroy()
     {
         LeaderboardService.ON_RECORDS_FETCHED.Remove(gameObject, "OnRecordsFetched");
+        LeaderboardService.ON_RECORDS_FETCH_FAIL.Remove(gameObject, "OnRecordsFetchFail");
+        LeaderboardService.ON_RANK_FETCH_FAIL.Remove(gameObject, "OnRecordsFetchFail");
+        LeaderboardService.ON_RANK_FETCHED.Remove(gameObject, "OnRankFetched");
     }
     private void OnFriendsSwitched()
     {
@@ -282,9 +286,8 @@ public class LeaderboardController : MonoBehaviour
 
         foreach (JSONObject j in ahead.list)
         {
-            float time = Helpers.Round(float.Parse(j.GetField("time").str), 2);
-            // Convert.ToInt16 throws for ids outside the short range.
-            int id = Convert.ToInt16(j.GetField("id").str);
+            float time = Helpers.Round(float.Parse(j.GetField("time").str, CultureInfo.InvariantCulture), 2);
+            int id = Convert.ToInt32(j.GetField("id").str);
             Record r = new Record(id, time, rank);
             _records.Add(r);
             rank++;
@@ -298,9 +301,9 @@ public class LeaderboardController : MonoBehaviour
         foreach (JSONObject j in below.list)
         {
 
-            float time = Helpers.Round(float.Parse(j.GetField("time").str), 2);
+            float time = Helpers.Round(float.Parse(j.GetField("time").str, CultureInfo.InvariantCulture), 2);
 
-            int id = Convert.ToInt16(j.GetField("id").str);
+            int id = Convert.ToInt32(j.GetField("id").str);
 
             if (time != PlayerRecord && time != lastTime)
             {
@@ -447,7 +450,7 @@ public class LeaderboardController : MonoBehaviour
             // These are worked out before the item is added to the dictionary, so items.Count is
             // this row's zero-based index.
             PlayerYPos = items.Count * (ItemHeight + 20f);
-            PlayerPosition = items.Count + 1;
+            SetPlayerPosition = items.Count + 1;
             int oldRank = ProgressModel.GetRank(ProgressModel.CurrentMountain);
             if (oldRank != -1 && !RankController.IsOffline)
             {

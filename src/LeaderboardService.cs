@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class LeaderboardService : MonoBehaviour
@@ -74,6 +75,7 @@ public class LeaderboardService : MonoBehaviour
 		{
 
 			Debug.LogError ("Get Ghost Error! " + hs_post.error);
+			ON_RECORDS_FETCH_FAIL.Dispatch ();
 		}
 		else
 		{
@@ -82,7 +84,7 @@ public class LeaderboardService : MonoBehaviour
 			{
 				JSONObject records = new JSONObject(hs_post.text);
 				foreach (JSONObject obj in records.list) {
-					Record r = new Record (Convert.ToInt16 (obj.GetField ("id").str), float.Parse (obj.GetField ("time").str), Convert.ToInt16 (obj.GetField ("rank").str), obj.GetField("fbid").str);
+					Record r = new Record (Convert.ToInt32 (obj.GetField ("id").str), float.Parse (obj.GetField ("time").str, CultureInfo.InvariantCulture), Convert.ToInt32 (obj.GetField ("rank").str), obj.GetField("fbid").str);
 					Debug.Log ("RECORD: " + r.id + r.time);
 					_list.Add (r);
 				}
@@ -100,7 +102,7 @@ public class LeaderboardService : MonoBehaviour
 
 	static IEnumerator GetRankFromServer(float record, Mountain mountain, int id)
 	{
-		string URL = ROOT + GET_RANK + "?record=" + record + "&mountain=" + (int)mountain + "&id=" + id;
+		string URL = ROOT + GET_RANK + "?record=" + record.ToString(CultureInfo.InvariantCulture) + "&mountain=" + (int)mountain + "&id=" + id;
 		WWW hs_post = new WWW(URL);
 		float timeoutCounter = 0f;
 
@@ -129,16 +131,20 @@ public class LeaderboardService : MonoBehaviour
 			{
 				ON_RANK_FETCHED.Dispatch (int.Parse (hs_post.text));
 			}
+			else
+			{
+				ON_RANK_FETCH_FAIL.Dispatch (-1);
+			}
 		}
 	}
 
 
 	static IEnumerator GetRecordsFromServer(Mountain mountain, float record, int id)
 	{
-		Debug.Log ("GET RECORDS FROM SERVER: ?mountain=" + (int)mountain + "&record=" + record + "&id=" + id);
+		Debug.Log ("GET RECORDS FROM SERVER: ?mountain=" + (int)mountain + "&record=" + record.ToString(CultureInfo.InvariantCulture) + "&id=" + id);
 		_list.Clear ();
 
-		string URL = ROOT + GET_RECORD + "?mountain=" + (int)mountain + "&record=" + record + "&id=" + id;
+		string URL = ROOT + GET_RECORD + "?mountain=" + (int)mountain + "&record=" + record.ToString(CultureInfo.InvariantCulture) + "&id=" + id;
 		WWW hs_post = new WWW(URL);
 		float timeoutCounter = 0f;
 

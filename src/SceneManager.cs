@@ -27,7 +27,7 @@ public class SceneManager : MonoBehaviour
 	
     public static void ChangeScene(string scene)
     {
-		if(previousScene == "Play")
+		if(Application.loadedLevelName == "Play")
 		{
 			PlayerModel.SaveLocalData();		
 		}

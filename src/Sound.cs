@@ -117,6 +117,7 @@ public class Sound : MonoBehaviour
     public static void PlayMusic(Music track, bool restart=false)
     {      
         // Always restarts from the beginning, and the loop flag stays as last set.
+        _instance._currentLoop = track;
         var clip = Sound.GetSound(track.ToString());
         _instance.MusicPlayer.clip = clip;
 

@@ -62,6 +62,7 @@ public class TextInputController : MonoBehaviour
 	{
 		// Opening the panel focuses the rider name and shows Dismiss.
 		Inputs[0].SetFocus(true);
+		_activeKeyboard = Inputs[0].keyboard;
 		DismissButton.gameObject.SetActive(true);
 	}
 	private void OnDisable()

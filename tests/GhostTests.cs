@@ -16,8 +16,12 @@ public class GhostTests
 		Process server = Harness.StartServer();
 		MountainTests.ReturningPlayer(200f);
 		LeaderboardTests.UploadRivals(100f, 150f);
+		// A rival whose ghost is empty: the download waits for the others all the same.
+		LeaderboardTests.PostRecord(4, "120");
 
 		Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120", "click RaceButton");
+		Harness.RunUntil(() => Program.Text("LoadingMessage") == "Herding Yaks...");
+		Assert.Equal(2, GhostService.LoadedGhosts.Count);
 		Harness.RunUntil(() => Application.loadedLevelName == "Play");
 		Assert.Equal("Play", Application.loadedLevelName);
 		// Each rival's recording, as uploaded: ticks 0 to 2, x from id * 10.

@@ -1,7 +1,13 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -23,11 +29,24 @@ public class LeaderboardTests
 		Harness.RunUntil(() => Object.FindObjectsOfType(typeof(CoroutinerInstance)).Length == 0);
 	}
 
+	/// <summary>A rival's record on the Tutorial posted to the server as it is stored, with no ghost.</summary>
+	internal static void PostRecord(int id, string time)
+	{
+		Dictionary<string, string> fields = new Dictionary<string, string> { { "id", id.ToString() }, { "data", "" }, { "world", ((int)World.Grass).ToString() }, { "mountain", ((int)Mountain.Tutorial).ToString() }, { "time", time } };
+		new HttpClient().PostAsync(System.Environment.GetEnvironmentVariable("WWW_SERVER") + "/saveghosttph.php", new FormUrlEncodedContent(fields)).Wait();
+	}
+
+	/// <summary>How many of a signal's targets are on that object.</summary>
+	private static int Targets(Signal signal, GameObject target)
+	{
+		return ((List<SignalTarget>)typeof(Signal).GetField("signalTargets", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(signal)).Count(t => ReferenceEquals(t.obj, target));
+	}
+
 	/// <summary>The rows shown, top down, as id:rank.</summary>
 	internal static string Rows()
 	{
 		return string.Join(" ", Object.FindObjectsOfType(typeof(LeaderboardItemView)).Cast<LeaderboardItemView>()
-			.OrderBy(v => v.position).Select(v => v.id + ":" + v.position));
+			.OrderByDescending(v => v.transform.position.y).Select(v => v.id + ":" + v.position));
 	}
 
 	[Fact]
@@ -49,7 +68,35 @@ public class LeaderboardTests
 		Harness.Run("click OfflineRankButton", "frames 10");
 		Assert.Equal("-1:1 -2:2 1:3 -3:4", Rows());
 		Assert.Empty(GhostService.GetRacePlayers);
+
+		// Leaving the board takes its handlers off the service's signals.
+		GameObject board = Object.FindObjectOfType<LeaderboardController>().gameObject;
+		Harness.Run("click BackButton", "frames 120");
+		Assert.Equal("MountainSelect", Application.loadedLevelName);
+		Assert.All(new[] { LeaderboardService.ON_RANK_FETCHED, LeaderboardService.ON_RANK_FETCH_FAIL, LeaderboardService.ON_RECORDS_FETCHED, LeaderboardService.ON_RECORDS_FETCH_FAIL },
+			s => Assert.Equal(0, Targets(s, board)));
 		server.Kill();
+	}
+
+	[Fact]
+	public void OnACommaDecimalDeviceLargeIdsAndDottedTimesRankAsOnTheServer()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Harness.Fresh();
+			Process server = Harness.StartServer();
+			MountainTests.ReturningPlayer(200.5f);
+			UploadRivals(100.25f, 300.5f);
+			PostRecord(40000, "150.75");
+
+			Harness.Run("click ChallengeModeButton", "frames 120", "click Tutorial", "frames 120");
+			Assert.Equal("2:1 40000:2 1:3 3:4", Rows());
+			Assert.Equal(3, ProgressModel.GetRank(Mountain.Tutorial));
+			server.Kill();
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -94,5 +141,24 @@ public class LeaderboardTests
 		Assert.Equal("-1:1 -2:2 -3:3 " + PlayerModel.id + ":4", Rows());
 		Assert.True(Object.FindObjectOfType<RankSwitchController>().IsOffline);
 		Assert.True(Program.Named("OfflineRankButton/OnGraphic").renderer.enabled);
+
+		// A server that ranks no one (-1) falls back the same way.
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		HttpListener server = new HttpListener();
+		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		server.Start();
+		new Thread(() =>
+		{
+			try { while (true) { HttpListenerContext c = server.GetContext(); c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("-1")); c.Response.Close(); } }
+			catch (HttpListenerException) { }
+		}) { IsBackground = true }.Start();
+		System.Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:" + port);
+		Harness.Run("click BackButton", "frames 120", "click Tutorial", "frames 120");
+		Assert.Equal("-1:1 -2:2 -3:3 " + PlayerModel.id + ":4", Rows());
+		Assert.False(Loading.isShowing);
+		server.Stop();
 	}
 }

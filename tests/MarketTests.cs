@@ -101,5 +101,14 @@ public class MarketTests
 		Assert.Equal(new[] { "com.lorranor.yak.coins100", "com.lorranor.yak.coins250" }, MarketConstants.GetCurrencyIdentifiers());
 		Assert.Equal(120, MarketConstants.GetCurrencies()["com.lorranor.yak.coins100"].coins);
 		server.Kill();
+
+		// A list that is no currency list is not kept: the next start, server down, has the last good one.
+		File.WriteAllText(file, "[{\"error\":\"maintenance\"}]");
+		server = Harness.StartServer(file);
+		Harness.Restart();
+		server.Kill();
+		Harness.NoServer();
+		Harness.Restart();
+		Assert.Equal(new[] { "com.lorranor.yak.coins100", "com.lorranor.yak.coins250" }, MarketConstants.GetCurrencyIdentifiers());
 	}
 }

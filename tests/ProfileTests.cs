@@ -49,5 +49,8 @@ public class ProfileTests
 			"type PlayerName", "type YakName Bo", "click StartAdventureButton", "frames 30");
 		Assert.Equal("Profile", Application.loadedLevelName);
 		Assert.Empty(PlayerService.GetLocalPlayerObjects());
+		// Back a step and on again: the panel's new keyboard can be dismissed.
+		Harness.Run("click BackButton", "click DoneButton", "frames 2");
+		Assert.NotNull(Program.Named("DismissButton"));
 	}
 }

@@ -102,6 +102,19 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void LeavingTheRaceFromThePauseMenuKeepsItsDeaths()
+	{
+		Harness.Fresh();
+		ToTheRace();
+		while (Program.Named("PlayerBody") == null || Yak().x < Scenes.CheckPointX + 100) Engine.Run(10);
+		Harness.Run("click JumpButton", "frames 120", "click PauseButton", "click LevelSelectButton", "frames 120");
+		Assert.Equal("MountainSelect", Application.loadedLevelName);
+
+		Harness.Restart();
+		Assert.Equal(1f, PlayerModel.PlayerDeaths(Death.HitHead));
+	}
+
+	[Fact]
 	public void TheGameCompleteSignalFadesToTheCreditsAndSkipLeadsToMountainSelect()
 	{
 		Harness.Fresh();
