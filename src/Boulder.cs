@@ -6,9 +6,10 @@ public class Boulder : MonoBehaviour
 
     private void Awake()
     {
-        // This applies to the whole physics scene, not to this boulder alone, and it runs on every
+        // The Player and Enemies layers collide, so a spawned boulder hears the player in
+        // OnCollisionEnter2D. This applies to the whole physics scene, and it runs on every
         // boulder's Awake.
-        Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Enemies"));
+        Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Enemies"), false);
     }
 
     private void Start()

@@ -99,7 +99,7 @@ public class Destructable : MonoBehaviour
 			_pos.x = box.transform.position.x;
 			_pos.y = box.transform.position.y;
 			
-			blastColliders = Physics2D.OverlapCircleAll(_pos, blastradius, LayerMask.NameToLayer("Interactive"));
+			blastColliders = Physics2D.OverlapCircleAll(_pos, blastradius, 1 << LayerMask.NameToLayer("Interactive"));
 			
 			foreach(Collider2D nearbyObject in blastColliders)
 			{

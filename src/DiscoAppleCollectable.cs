@@ -32,6 +32,9 @@ public class DiscoAppleCollectable : MonoBehaviour {
 	}
 
 	private void Reset(Death d) {
+		// A death ends the disco and its timer, so a new collection starts a fresh one.
+		StopCoroutine("DiscoTime");
+		ON_DEACTIVATE.Dispatch();
 		gameObject.renderer.enabled = true;
 		_animator.Play("GoldenAppleLoop");
 	}

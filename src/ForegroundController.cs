@@ -34,9 +34,9 @@ public class ForegroundController : MonoBehaviour
 		_checkEnd = new Vector2(0,0);
 		_checkStart = new Vector2(0, 0);
 
-		// GetComponentsInChildren also returns the layer's own Transform, so the layer root is in
-		// this array and gets moved like any element.
-		foregroundElements = layer.GetComponentsInChildren<Transform>();
+		// GetComponentsInChildren also returns the layer's own Transform; it is left out, so moving
+		// an element never drags the others with the layer root.
+		foregroundElements = System.Array.FindAll(layer.GetComponentsInChildren<Transform>(), t => t != layer.transform);
 	}
 
 	public void OnPlayerDeath()

@@ -29,9 +29,8 @@ public class PlayerNotchController : MonoBehaviour
 
         for (int i = 0; i < opponents.Count; i++)
         {
-            // The check is against notches.Count, not notches.Count - 1, so the list needs at
-            // least opponents.Count + 1 entries or the index throws.
-            if (i < notches.Count)
+            // Opponent i takes notch i + 1; opponents beyond the last notch are not shown.
+            if (i + 1 < notches.Count)
             {
                 notches[i + 1].Enable(opponents[i]);
             }

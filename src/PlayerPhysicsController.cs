@@ -233,8 +233,8 @@ public class PlayerPhysicsController : MonoBehaviour {
 		if(_isGrounded == true){
 			if(_airTime > 0.5f){
 				OnYakAirTimeUpdateSignal.Dispatch(_airTime);
-				_airTime = 0;
 			}
+			_airTime = 0;
 		}
 		if(_isGrounded == false){
 			_airTime += Time.fixedDeltaTime;

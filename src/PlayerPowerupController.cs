@@ -107,7 +107,7 @@ public class PlayerPowerupController : MonoBehaviour {
 		while(timer >= 0){
 			Button.UpdateMask(timer/_powerupTime * 100);
 			yield return 0;
-			timer -= Time.fixedDeltaTime;
+			timer -= Time.deltaTime;
 		}
 		
 		Deactivate(Active);

@@ -9,6 +9,7 @@ public class Shaker : MonoBehaviour
     private float _shakeDuration;
 
     private Vector2 _shakeOffset   = new Vector2(0,0);
+    private Vector2 _appliedOffset = new Vector2(0,0);
     private Vector3 _Vec3          = new Vector3(0,0,0);
 
     public void Shake(GameObject obj, float Intensity=0.05f, float Duration=0.5f, bool Force=true)
@@ -46,22 +47,22 @@ public class Shaker : MonoBehaviour
                }
                else
                {
-                   // Offsets fall in [0, intensity), so each step only moves the object towards +x
-                   // and +y.
-                   _shakeOffset.x = Random.Range(0, _shakeIntensity);
-                   _shakeOffset.y = Random.Range(0, _shakeIntensity);
+                   // Offsets run from -intensity to intensity, either side of where the object stood.
+                   _shakeOffset.x = Random.Range(-_shakeIntensity, _shakeIntensity);
+                   _shakeOffset.y = Random.Range(-_shakeIntensity, _shakeIntensity);
                }
           }
 
-          // Shake must have set _obj before any nonzero offset appears. The offset is added to the
-          // current position, so each step builds on the last. Duration 0.5 at a 0.02 fixed step
-          // gives about 24 offset steps.
-          if( (_shakeOffset.x != 0) || (_shakeOffset.y != 0) )
+          // Shake must have set _obj before any nonzero offset appears. The last step's offset is
+          // taken back as the new one is added, so the object shakes in place and is back where it
+          // stood at the end. Duration 0.5 at a 0.02 fixed step gives about 24 offset steps.
+          if( (_shakeOffset.x != _appliedOffset.x) || (_shakeOffset.y != _appliedOffset.y) )
           {
           _Vec3 = _obj.transform.position;
-          _Vec3.x += _shakeOffset.x;
-          _Vec3.y += _shakeOffset.y;
+          _Vec3.x += _shakeOffset.x - _appliedOffset.x;
+          _Vec3.y += _shakeOffset.y - _appliedOffset.y;
           _obj.transform.position = _Vec3;
+          _appliedOffset = _shakeOffset;
           }
      }
 }

@@ -62,15 +62,14 @@ public class tk2dParallaxCamera : MonoBehaviour
 		int numLayers = layers.Count;
 		for (int i = 0; i < numLayers; ++i) {
 			tk2dParallaxLayer l = layers[i];
-            // Non-positive speeds take the camera position plus root instead of its offset from
-            // root.
+            // Every speed takes the camera's offset from root.
             if (l.speed > 0)
             {
                 campos = transform.position - rootPosition;
             }
             else
             {
-                campos = transform.position + rootPosition;
+                campos = transform.position - rootPosition;
             }
 			if (l.transform != null) {
                 TotalPosition.z = rootPosition.z + campos.z * l.speed;

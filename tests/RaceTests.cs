@@ -115,6 +115,22 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void AShieldFromTheWheelLastsFifteenSeconds()
+	{
+		Harness.Fresh();
+		ToTheRace();
+		Harness.Run("frames 200");
+		// What the wheel does when it stops on the shield; the powerup button then plays it in.
+		PowerupWheelController.ON_POWERUP_SELECTED_SIGNAL.Dispatch(PowerupType.Shield);
+		Harness.Run("frames 60", "click PowerupButton/Button");
+		Harness.RunUntil(() => PlayerPowerupController.ActivePowerup == PowerupType.Shield);
+		Harness.Run("frames 880");
+		Assert.Equal(PowerupType.Shield, PlayerPowerupController.ActivePowerup);
+		Harness.Run("frames 30");
+		Assert.Equal(PowerupType.Empty, PlayerPowerupController.ActivePowerup);
+	}
+
+	[Fact]
 	public void TheGameCompleteSignalFadesToTheCreditsAndSkipLeadsToMountainSelect()
 	{
 		Harness.Fresh();
