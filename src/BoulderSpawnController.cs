@@ -15,7 +15,7 @@ public class BoulderSpawnController : MonoBehaviour
     {
         // Removing the trigger means each trigger spawns at most one boulder.
         Destroy(obj);
-        Boulder b = prefab.Spawn(gameObject.transform.position, new Quaternion(0, 0, Random.Range(0, 360), 0));
+        Boulder b = prefab.Spawn(gameObject.transform.position, Quaternion.Euler(0, 0, Random.Range(0, 360)));
         b.gameObject.layer = LayerMask.NameToLayer("Enemies");
         b.rigidbody2D.AddTorque(-500f);
     }

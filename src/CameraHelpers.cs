@@ -11,9 +11,8 @@ public class CameraHelpers : MonoBehaviour {
 
 	public bool IsObjectOnCamera(Transform obj) {
 		var screenPos = camObj.WorldToViewportPoint(obj.position);
-		// Checks x and y magnitude below 1, so it also accepts positions slightly left of or below
-		// the view; depth is not checked.
-		return Mathf.Abs(screenPos.x) < 1 && Mathf.Abs(screenPos.y) < 1;
+		// Viewport x and y run 0 to 1 on screen, and depth is positive in front of the camera.
+		return screenPos.x > 0 && screenPos.x < 1 && screenPos.y > 0 && screenPos.y < 1 && screenPos.z > 0;
 	}
 	
 }

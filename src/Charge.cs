@@ -80,9 +80,9 @@ public class Charge : MonoBehaviour
 
     private void ChargeUpBar(float ChargeAmount)
     {
-        // At or above -0.1 the bar snaps to full rather than adding, so it never passes 0; e.g.
-        // -0.5 tweens to -0.3, and -0.05 tweens to 0.
-        if (currentCharge < -0.1f)
+        // Within one amount of full the bar snaps to full rather than adding, so it never passes 0;
+        // e.g. -0.5 tweens to -0.3, and -0.15 tweens to 0.
+        if (currentCharge < -ChargeAmount)
         {
             float newCharge = this.currentCharge + ChargeAmount;
             HOTween.To(this, 0.5f, "currentCharge", newCharge);

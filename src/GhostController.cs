@@ -94,7 +94,7 @@ public class GhostController : MonoBehaviour {
 				ghostView.gameObject.transform.parent = gameObject.transform;
 				
 				// Ghosts take the controller's depth.
-				ghostView.transform.localPosition = new Vector3(ghostView.transform.localPosition.x, ghostView.transform.localPosition.y, gameObject.transform.position.z);					
+				ghostView.transform.position = new Vector3(ghostView.transform.position.x, ghostView.transform.position.y, gameObject.transform.position.z);					
 				ghostView.InjectData(g);
 				ghostViews.Add(ghostView);
 				ghostView.CueFirstFrame();

@@ -15,7 +15,8 @@ public class LevelLoader : MonoBehaviour {
 	private void AddBackground() {
 		// Prefab name is the world name plus "Background" and must exist under Resources.
 		string resource = ProgressModel.CurrentWorld + "Background";
-		GameObject world = (GameObject)Instantiate(Resources.Load(resource, typeof(GameObject)));
+		Object prefab = Resources.Load(resource, typeof(GameObject));
+		GameObject world = prefab == null ? null : (GameObject)Instantiate(prefab);
 		if (world == null) {
 			Debug.Log(resource + " does not exist!");
 			return;
@@ -39,7 +40,8 @@ public class LevelLoader : MonoBehaviour {
 			resource = "TrailerLevel";
 		}
 		Debug.Log("Load Level: " + resource);
-		GameObject level = (GameObject)Instantiate(Resources.Load(resource, typeof(GameObject)));
+		Object prefab = Resources.Load(resource, typeof(GameObject));
+		GameObject level = prefab == null ? null : (GameObject)Instantiate(prefab);
 		if (level == null) {
 			Debug.LogError(resource + " does not exist!");
 		}

@@ -54,9 +54,9 @@ public class ParallaxLayer : MonoBehaviour {
 	bool ObjectIsOffScreen(GameObject obj)
 	{
 		var halfWidth = GetObjectWidth(obj);
-		var screenPos = dedicatedCamera.WorldToScreenPoint(obj.transform.position);
+		var screenPos = dedicatedCamera.WorldToScreenPoint(obj.transform.position + new Vector3(halfWidth, 0, 0));
 
-		return (screenPos.x + halfWidth) < 0;
+		return screenPos.x < 0;
 	}
 	
 	// helper function to get camera width/height

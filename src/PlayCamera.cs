@@ -103,9 +103,8 @@ public class PlayCamera : MonoBehaviour {
 
 	public static bool IsObjectOnCamera(Transform obj) {
 		Vector3 positionOnScreen = _instance.camObj.WorldToViewportPoint(obj.position);
-		// Viewport coordinates run 0 to 1 on screen, so taking the absolute value also accepts
-		// points up to one viewport width left of or below the view.
-		bool onScreen = ((Mathf.Abs(positionOnScreen.x) < 1) && (Mathf.Abs(positionOnScreen.y) < 1)) ? true : false;
+		// Viewport coordinates run 0 to 1 on screen.
+		bool onScreen = ((positionOnScreen.x > 0 && positionOnScreen.x < 1) && (positionOnScreen.y > 0 && positionOnScreen.y < 1)) ? true : false;
 
 		return onScreen;
 	}
