@@ -63,14 +63,7 @@ public class tk2dParallaxCamera : MonoBehaviour
 		for (int i = 0; i < numLayers; ++i) {
 			tk2dParallaxLayer l = layers[i];
             // Every speed takes the camera's offset from root.
-            if (l.speed > 0)
-            {
-                campos = transform.position - rootPosition;
-            }
-            else
-            {
-                campos = transform.position - rootPosition;
-            }
+            campos = transform.position - rootPosition;
 			if (l.transform != null) {
                 TotalPosition.z = rootPosition.z + campos.z * l.speed;
                 TotalPosition.x = rootPosition.x + campos.x * l.speed;

@@ -68,10 +68,7 @@ public static class Harness
 	/// <summary>The server stand-in on a free loopback port, with WWW_SERVER pointed at it; stopped when the test process ends.</summary>
 	public static Process StartServer(string currencyFile = null)
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		int port = FreePort();
 		string dll = Path.Combine(AppContext.BaseDirectory, "GameServer.dll");
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + port + (currencyFile == null ? "" : " \"" + currencyFile + "\""));
 		info.RedirectStandardOutput = true;
@@ -81,6 +78,16 @@ public static class Harness
 		AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (!server.HasExited) server.Kill(); };
 		Environment.SetEnvironmentVariable("WWW_SERVER", "http://127.0.0.1:" + port);
 		return server;
+	}
+
+	/// <summary>A loopback port no one listens on now.</summary>
+	public static int FreePort()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
 	}
 
 	/// <summary>Requests go to a closed loopback port, as when the server is down.</summary>

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -143,10 +142,7 @@ public class LeaderboardTests
 		Assert.True(Program.Named("OfflineRankButton/OnGraphic").renderer.enabled);
 
 		// A server that ranks no one (-1) falls back the same way.
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
+		int port = Harness.FreePort();
 		HttpListener server = new HttpListener();
 		server.Prefixes.Add("http://127.0.0.1:" + port + "/");
 		server.Start();
