@@ -52,8 +52,8 @@ public class GhostRecorder : MonoBehaviour {
 	/// </summary>
 	public void Trim(int oldLength, int newLength) {
 		for (int i = newLength; i < oldLength; i++) {
-			if (_recording.ContainsKey((float)i)) {
-				_recording.Remove((float)i);
+			if (_recording.ContainsKey(i)) {
+				_recording.Remove(i);
 			}
 		}
 	}

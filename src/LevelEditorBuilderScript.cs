@@ -357,7 +357,7 @@ public class LevelEditorBuilderScript : MonoBehaviour
                 GO.name = "Collectable (Coin)";
 
                 CoinCollectable script = GO.GetComponent<CoinCollectable>();
-                if (script != (CoinCollectable)null) {
+                if (script != null) {
                     // Next coin id is one above the highest id found under Collectables, counting
                     // from -1, so the first coin gets 0. With coins 0, 1 and 4 present, the new
                     // one gets 5, so gaps are never refilled.

@@ -30,13 +30,13 @@ public static class ObjectPool
 
 		T obj = null;
 		// Copies destroyed since they were recycled (a scene change) are dropped.
-		while (list.Count > 0 && (Component)obj == null)
+		while (list.Count > 0 && obj == null)
 		{
 			obj = (T)list[0];
 			list.RemoveAt(0);
 		}
 
-		if ((Component)obj != null)
+		if (obj != null)
 		{
 			obj.transform.parent = null;
 			obj.transform.position = position;

@@ -114,7 +114,7 @@ public class PlayerPhysicsController : MonoBehaviour {
 		
 		_rotationCounter = GetComponent<CountRotations>();
 
-		_body = GetComponent<Rigidbody2D>() as Rigidbody2D;
+		_body = GetComponent<Rigidbody2D>();
 	}
 
 	public void OnDeath(){

@@ -13,7 +13,7 @@ public class PositionalBubbleHead : MonoBehaviour {
 
 	public void Init(int id){
 		if(id == PlayerModel.id){
-			tk2dSprite spr = GetComponent<tk2dSprite>() as tk2dSprite;
+			tk2dSprite spr = GetComponent<tk2dSprite>();
 			spr.color = new Color(0.4f, 0.8f, 0.25f);
 		}
 		_id = id;		
@@ -34,7 +34,7 @@ public class PositionalBubbleHead : MonoBehaviour {
 			}
 		}		
 		
-		SkeletonAnimation spineAnimation = GetComponentInChildren<SkeletonAnimation>() as SkeletonAnimation;
+		SkeletonAnimation spineAnimation = GetComponentInChildren<SkeletonAnimation>();
 		spineAnimation.freeze = true;
 		SpineHead.blinkEnabled = false;
 	}

@@ -6,7 +6,7 @@ public class SpineHeadController : MonoBehaviour {
 	private SkeletonAnimation SpineAnimation;
 
 	private void Awake(){
-		SpineAnimation = GetComponent<SkeletonAnimation>() as SkeletonAnimation;
+		SpineAnimation = GetComponent<SkeletonAnimation>();
 	}
 
 	public void ApplySkin(List<YakSkinItem> skin){
