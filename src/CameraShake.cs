@@ -36,8 +36,7 @@ public class CameraShake : MonoBehaviour
 				_shift.y = _shakeY;
 
 
-				Vector3 _localpos = cam.transform.localPosition;
-				cam.transform.localPosition = _localpos + _shift;
+				cam.transform.localPosition = cam.transform.localPosition + _shift;
 			} else {
 				_shakeX = _shakeY = 0.0f;
 			}			

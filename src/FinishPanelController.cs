@@ -45,8 +45,7 @@ public class FinishPanelController : MonoBehaviour {
 		// The handler removes itself first so a double tap cannot advance the mountain twice
 		// before the scene changes.
 		NextMountainButton.ON_CLICK.Remove(gameObject, "OnNextMountain");
-		Mountain next = ProgressModel.GetNextMountain();
-		ProgressModel.CurrentMountain = next;
+		ProgressModel.CurrentMountain = ProgressModel.GetNextMountain();
 		SceneManager.ChangeScene("Leaderboard");
 	}
 

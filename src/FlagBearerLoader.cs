@@ -18,8 +18,7 @@ public class FlagBearerLoader : ThreadedJob
 			
 			Mountain mountain = (Mountain)Enum.Parse(typeof(Mountain),splitKey[0],true);
 			Medal medal = (Medal)Enum.Parse(typeof(Medal), splitKey[1],true);
-			string data = inData[s];
-			Dictionary<float,Snapshot> flagBearerData = GhostService.ProcessUncompressedData(data);
+			Dictionary<float,Snapshot> flagBearerData = GhostService.ProcessUncompressedData(inData[s]);
 			
 			if(!FlagBearers.ContainsKey(mountain)){
 				FlagBearers.Add(mountain, new Dictionary<Medal, GhostData>());

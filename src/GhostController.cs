@@ -87,8 +87,7 @@ public class GhostController : MonoBehaviour {
 		// Outside the "Play" level no ghosts are spawned and ON_GHOSTS_ADDED is never dispatched.
 		if (Application.loadedLevelName != "Play") return;
 
-		List <GhostData> ghosts = GhostService.LoadedGhosts;
-		foreach (GhostData g in ghosts) {
+		foreach (GhostData g in GhostService.LoadedGhosts) {
 			if (g.id != PlayerModel.id) { //Don't add player's own ghost data
 				GhostView ghostView = ObjectPool.Spawn<GhostView>(GhostPrefab);
 				ghostView.gameObject.transform.parent = gameObject.transform;
@@ -175,8 +174,7 @@ public class GhostController : MonoBehaviour {
 
 		int len = ghostViews.Count;
 		for (int i = 0; i < len; i++) {
-			GhostView ghost = ghostViews[i];
-			ghost.UpdateGhost(_playhead);
+			ghostViews[i].UpdateGhost(_playhead);
 		}
 		// One playhead tick per physics step. The recorder keys frames by this tick and ghosts
 		// replay by it, so a frame recorded at tick n replays at tick n.

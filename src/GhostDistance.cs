@@ -23,8 +23,7 @@ public class GhostDistance : MonoBehaviour {
 		// Rounded up, so 0.2 ahead shows 1M in green, and 0.8 behind shows 0M in red; zero counts
 		// as behind.
 		int p = Mathf.CeilToInt(Yak.transform.position.x - Ghost.transform.position.x);
-		string s = p.ToString();
-		_textField.text = s + "M";
+		_textField.text = p.ToString() + "M";
 
 		if (p > 0) {
 			if (_textField.color != GREEN) {

@@ -182,8 +182,7 @@ public class GhostService
 				yield return Coroutiner.StartCoroutine(DecompressGhost(decompressor));
 
 				Debug.Log ("Data Has Been Decompressed! " + id);
-				Dictionary<float, Snapshot> Snapshots = Process(decompressor.uncompressedData);
-				_ghostDatas.Add(new GhostData(id, Snapshots));
+				_ghostDatas.Add(new GhostData(id, Process(decompressor.uncompressedData)));
 
 				if(_ghostDatas.Count == _playersToRace.Count)
 				{
@@ -200,9 +199,8 @@ public class GhostService
 	public static void UnCompressAndSaveToFile(string fileIn, string fileOut)
 	{
 		TextAsset t = Resources.Load("flagbearers/" + fileIn) as TextAsset;
-		string d = Helpers.DecompressStringOld(t.text);
 		
-		File.WriteAllText(fileOut, d);
+		File.WriteAllText(fileOut, Helpers.DecompressStringOld(t.text));
 	}
 
 	public static Dictionary<float, Snapshot> ProcessCompressedData(byte[] data)

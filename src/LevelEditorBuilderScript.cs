@@ -180,8 +180,7 @@ public class LevelEditorBuilderScript : MonoBehaviour
 
         // Assumes the AudioTrigger prefab carries an AudioTrigger component; without one this call
         // throws after the object has already been placed.
-        AudioTrigger TriggerScript = GO.GetComponent<AudioTrigger>();
-        TriggerScript.setTransition(transition);
+        GO.GetComponent<AudioTrigger>().setTransition(transition);
         
         return GO;
     }

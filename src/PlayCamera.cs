@@ -104,9 +104,7 @@ public class PlayCamera : MonoBehaviour {
 	public static bool IsObjectOnCamera(Transform obj) {
 		Vector3 positionOnScreen = _instance.camObj.WorldToViewportPoint(obj.position);
 		// Viewport coordinates run 0 to 1 on screen.
-		bool onScreen = ((positionOnScreen.x > 0 && positionOnScreen.x < 1) && (positionOnScreen.y > 0 && positionOnScreen.y < 1)) ? true : false;
-
-		return onScreen;
+		return ((positionOnScreen.x > 0 && positionOnScreen.x < 1) && (positionOnScreen.y > 0 && positionOnScreen.y < 1)) ? true : false;
 	}
 
 	void OnYakImpact(float scale) {

@@ -144,8 +144,7 @@ public class PlayerObj
 			foreach(JSONObject jRecord in LocalData.GetField("records").list){
 				// Mountain and death keys are stored as strings of the enum's integer value and
 				// parsed back.
-				int jmountain = int.Parse(jRecord.GetField("mountain").str);
-				Mountain mountain = (Mountain)jmountain;
+				Mountain mountain = (Mountain)int.Parse(jRecord.GetField("mountain").str);
 				float record = jRecord.GetField("record").f;
 				// Add throws if the stored array has the same mountain twice.
 				_records.Add(mountain, record);
@@ -153,8 +152,7 @@ public class PlayerObj
 
 			_deaths = new Dictionary<Death, float>();
 			foreach(JSONObject jDeath in LocalData.GetField("deaths").list){
-				int jdeath = int.Parse(jDeath.GetField("death").str);
-				Death death = (Death)jdeath;
+				Death death = (Death)int.Parse(jDeath.GetField("death").str);
 				float count = jDeath.GetField("count").f;
 				_deaths.Add(death, count);
 			}

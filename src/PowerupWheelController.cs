@@ -75,9 +75,8 @@ public class PowerupWheelController : MonoBehaviour
 		// dispatched.
 		if(WheelBody.angularVelocity < 1 && _isSpinning)
 		{
-			PowerupWheelItem target = PowerupPointer.target;
 			
-			SelectItem(target);
+			SelectItem(PowerupPointer.target);
 			
 			_isSpinning = false;
 		}	
