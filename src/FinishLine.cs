@@ -86,11 +86,11 @@ public class FinishLine : MonoBehaviour
 	void AnimateFinishLine()
 	{
 		Sound.PlayFX(FX.BalloonPop, 1, false);
-		foreach(var emitter in _lanterns)
+		foreach(var lantern in _lanterns)
 		{
 			// Any lantern's clip ending hides all lanterns.
-			emitter.AnimationCompleted = OnCollectedAnimationComplete;
-			emitter.Play();
+			lantern.AnimationCompleted = OnLanternAnimationComplete;
+			lantern.Play();
 		}
 
 		foreach(var em in lanternEmitters)
@@ -107,11 +107,11 @@ public class FinishLine : MonoBehaviour
 		{ return instance.gameObject.transform.position; }
 	}
 
-	void OnCollectedAnimationComplete(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
+	void OnLanternAnimationComplete(tk2dSpriteAnimator sprite, tk2dSpriteAnimationClip clip)
 	{
-		foreach(var emitter in _lanterns)
+		foreach(var lantern in _lanterns)
 		{
-			emitter.GetComponent<Renderer>().enabled = false;
+			lantern.GetComponent<Renderer>().enabled = false;
 		}
 	}
 }

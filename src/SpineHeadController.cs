@@ -21,9 +21,9 @@ public class SpineHeadController : MonoBehaviour {
 				List<SkinSlot> slots = MarketConstants.GetClassSlots(itemClass);
 				foreach(SkinSlot slot in slots){
 					string attachment = slot.GetAttachment(item);
-					string bone = slot.slotName;
+					string slotName = slot.slotName;
 					
-					SpineAnimation.skeleton.SetAttachment(bone, attachment);
+					SpineAnimation.skeleton.SetAttachment(slotName, attachment);
 				}
 			}
 

@@ -86,7 +86,7 @@ public class SpineSkinController : MonoBehaviour
 		//	Set the player and yak
 		foreach(YakSkinItem itm in skin)
 		{
-			YakSkinItemClass classes = MarketConstants.GetSkinItemClass(itm);
+			YakSkinItemClass itemClass = MarketConstants.GetSkinItemClass(itm);
 			
 			//	Slots for this item
 			List<SkinSlot> classSlots;
@@ -94,12 +94,12 @@ public class SpineSkinController : MonoBehaviour
 			//	Apply slot for the item
 			if(type == SkinType.Head)
 			{
-				if(classes == YakSkinItemClass.PlayerEyes || classes == YakSkinItemClass.PlayerFaceDetail 
-					|| classes == YakSkinItemClass.PlayerHair || classes == YakSkinItemClass.PlayerNose 
-					|| classes == YakSkinItemClass.PlayerHat)
+				if(itemClass == YakSkinItemClass.PlayerEyes || itemClass == YakSkinItemClass.PlayerFaceDetail 
+					|| itemClass == YakSkinItemClass.PlayerHair || itemClass == YakSkinItemClass.PlayerNose 
+					|| itemClass == YakSkinItemClass.PlayerHat)
 				{
 					
-					classSlots = MarketConstants.GetClassSlots(classes);
+					classSlots = MarketConstants.GetClassSlots(itemClass);
 					
 					foreach(SkinSlot ss in classSlots)
 					{
@@ -112,7 +112,7 @@ public class SpineSkinController : MonoBehaviour
 			}
 			else 
 			{
-				classSlots = MarketConstants.GetClassSlots(classes);
+				classSlots = MarketConstants.GetClassSlots(itemClass);
 				
 				foreach(SkinSlot ss in classSlots)
 				{
@@ -146,7 +146,7 @@ public class SpineSkinController : MonoBehaviour
 		//	Set the player and yak
 		foreach(YakSkinItem itm in skin)
 		{
-			YakSkinItemClass classes = MarketConstants.GetSkinItemClass(itm);
+			YakSkinItemClass itemClass = MarketConstants.GetSkinItemClass(itm);
 			
 			//	Slots for this item
 			List<SkinSlot> classSlots;
@@ -154,12 +154,12 @@ public class SpineSkinController : MonoBehaviour
 			//	Apply slot for the item
 			if(type == SkinType.Head)
 			{
-				if(classes == YakSkinItemClass.PlayerEyes || classes == YakSkinItemClass.PlayerFaceDetail 
-					|| classes == YakSkinItemClass.PlayerHair || classes == YakSkinItemClass.PlayerNose 
-					|| classes == YakSkinItemClass.PlayerHat)
+				if(itemClass == YakSkinItemClass.PlayerEyes || itemClass == YakSkinItemClass.PlayerFaceDetail 
+					|| itemClass == YakSkinItemClass.PlayerHair || itemClass == YakSkinItemClass.PlayerNose 
+					|| itemClass == YakSkinItemClass.PlayerHat)
 				{
 					
-					classSlots = MarketConstants.GetClassSlots(classes);
+					classSlots = MarketConstants.GetClassSlots(itemClass);
 					
 					foreach(SkinSlot ss in classSlots)
 					{
@@ -172,7 +172,7 @@ public class SpineSkinController : MonoBehaviour
 			}
 			else 
 			{
-				classSlots = MarketConstants.GetClassSlots(classes);
+				classSlots = MarketConstants.GetClassSlots(itemClass);
 				
 				foreach(SkinSlot ss in classSlots)
 				{
