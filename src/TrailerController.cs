@@ -39,278 +39,278 @@ public class TrailerController : MonoBehaviour {
 		// Fixed palettes to pick from at random. Any length works, because Shuffle picks an index
 		// from the array's own Length.
 		this.hornColors = new UnityEngine.Color[] {
-			new UnityEngine.Color((float)1,(float)0.8308824,(float)0.6617647,(float)1),
-			new UnityEngine.Color((float)0.9044118,(float)0.5258495,(float)0.1995026,(float)1),
-			new UnityEngine.Color((float)0.9882353,(float)0.7215686,(float)0.4235294,(float)1),
-			new UnityEngine.Color((float)0.8627451,(float)0.5529412,(float)0.2509804,(float)1),
-			new UnityEngine.Color((float)0.8078431,(float)0.4588235,(float)0.2156863,(float)1),
-			new UnityEngine.Color((float)0.7372549,(float)0.345098,(float)0.1176471,(float)1),
-			new UnityEngine.Color((float)0.6509804,(float)0.3019608,(float)0.1411765,(float)1),
-			new UnityEngine.Color((float)0.5333334,(float)0.3529412,(float)0.2784314,(float)1),
-			new UnityEngine.Color((float)0.3823529,(float)0.1953287,(float)0.1180796,(float)1),
-			new UnityEngine.Color((float)0.6544118,(float)0.6441959,(float)0.6399763,(float)1),
-			new UnityEngine.Color((float)0.4264706,(float)0.4264706,(float)0.4264706,(float)1),
-			new UnityEngine.Color((float)0.1838235,(float)0.1819104,(float)0.1811202,(float)1)
+			new UnityEngine.Color(1f,0.8308824f,0.6617647f,1f),
+			new UnityEngine.Color(0.9044118f,0.5258495f,0.1995026f,1f),
+			new UnityEngine.Color(0.9882353f,0.7215686f,0.4235294f,1f),
+			new UnityEngine.Color(0.8627451f,0.5529412f,0.2509804f,1f),
+			new UnityEngine.Color(0.8078431f,0.4588235f,0.2156863f,1f),
+			new UnityEngine.Color(0.7372549f,0.345098f,0.1176471f,1f),
+			new UnityEngine.Color(0.6509804f,0.3019608f,0.1411765f,1f),
+			new UnityEngine.Color(0.5333334f,0.3529412f,0.2784314f,1f),
+			new UnityEngine.Color(0.3823529f,0.1953287f,0.1180796f,1f),
+			new UnityEngine.Color(0.6544118f,0.6441959f,0.6399763f,1f),
+			new UnityEngine.Color(0.4264706f,0.4264706f,0.4264706f,1f),
+			new UnityEngine.Color(0.1838235f,0.1819104f,0.1811202f,1f)
 		};
 		
 		this.furColors = new UnityEngine.Color[] {
 			new UnityEngine.Color(
-				(float)0.854902,
-				(float)0.345098,
-				(float)0.1960784,
-				(float)1
+				0.854902f,
+				0.345098f,
+				0.1960784f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.6745098,
-				(float)0.2196078,
-				(float)0.1254902,
-				(float)1
+				0.6745098f,
+				0.2196078f,
+				0.1254902f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.5254902,
-				(float)0.06666667,
-				(float)0.03137255,
-				(float)1
+				0.5254902f,
+				0.06666667f,
+				0.03137255f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.5401708,
-				(float)0.6584976,
-				(float)0.7573529,
-				(float)1
+				0.5401708f,
+				0.6584976f,
+				0.7573529f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.3860294,
-				(float)0.4245436,
-				(float)0.5,
-				(float)1
+				0.3860294f,
+				0.4245436f,
+				0.5f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.2928723,
-				(float)0.2894139,
-				(float)0.3897059,
-				(float)1
+				0.2928723f,
+				0.2894139f,
+				0.3897059f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.5411765,
-				(float)0.3098039,
-				(float)0.1647059,
-				(float)1
+				0.5411765f,
+				0.3098039f,
+				0.1647059f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.7568628,
-				(float)0.4235294,
-				(float)0.1372549,
-				(float)1
+				0.7568628f,
+				0.4235294f,
+				0.1372549f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.5058824,
-				(float)0.3607843,
-				(float)0.1254902,
-				(float)1
+				0.5058824f,
+				0.3607843f,
+				0.1254902f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.6375433,
-				(float)0.6418089,
-				(float)0.6470588,
-				(float)1
+				0.6375433f,
+				0.6418089f,
+				0.6470588f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.1910683,
-				(float)0.2038525,
-				(float)0.4558824,
-				(float)1
+				0.1910683f,
+				0.2038525f,
+				0.4558824f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.2627451,
-				(float)0.1254902,
-				(float)0.1019608,
-				(float)1
+				0.2627451f,
+				0.1254902f,
+				0.1019608f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.625,
-				(float)0.3630515,
-				(float)0.6177739,
-				(float)1
+				0.625f,
+				0.3630515f,
+				0.6177739f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.7279412,
-				(float)0.1712803,
-				(float)0.2519,
-				(float)1
+				0.7279412f,
+				0.1712803f,
+				0.2519f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.1019608,
-				(float)0.2627451,
-				(float)0.1429885,
-				(float)1
+				0.1019608f,
+				0.2627451f,
+				0.1429885f,
+				1f
 			)
 		};
 		
 		this.skinColors = new UnityEngine.Color[] {
 			new UnityEngine.Color(
-				(float)0.9686275,
-				(float)0.7764706,
-				(float)0.5843138,
-				(float)1
+				0.9686275f,
+				0.7764706f,
+				0.5843138f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.9215686,
-				(float)0.6941177,
-				(float)0.4980392,
-				(float)1
+				0.9215686f,
+				0.6941177f,
+				0.4980392f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.9882353,
-				(float)0.7215686,
-				(float)0.4235294,
-				(float)1
+				0.9882353f,
+				0.7215686f,
+				0.4235294f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.8627451,
-				(float)0.5529412,
-				(float)0.2509804,
-				(float)1
+				0.8627451f,
+				0.5529412f,
+				0.2509804f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.8078431,
-				(float)0.4588235,
-				(float)0.2156863,
-				(float)1
+				0.8078431f,
+				0.4588235f,
+				0.2156863f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.7372549,
-				(float)0.345098,
-				(float)0.1176471,
-				(float)1
+				0.7372549f,
+				0.345098f,
+				0.1176471f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.6509804,
-				(float)0.3019608,
-				(float)0.1411765,
-				(float)1
+				0.6509804f,
+				0.3019608f,
+				0.1411765f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.5333334,
-				(float)0.3529412,
-				(float)0.2784314,
-				(float)1
+				0.5333334f,
+				0.3529412f,
+				0.2784314f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.4588235,
-				(float)0.2784314,
-				(float)0.2039216,
-				(float)1
+				0.4588235f,
+				0.2784314f,
+				0.2039216f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.9705882,
-				(float)0.839031,
-				(float)0.7279412,
-				(float)1
+				0.9705882f,
+				0.839031f,
+				0.7279412f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.8529412,
-				(float)0.5456747,
-				(float)0.1567906,
-				(float)1
+				0.8529412f,
+				0.5456747f,
+				0.1567906f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.9338235,
-				(float)0.5650295,
-				(float)0.4806445,
-				(float)1
+				0.9338235f,
+				0.5650295f,
+				0.4806445f,
+				1f
 			)
 		};
 		
 		this.hairColors = new UnityEngine.Color[] {
 			new UnityEngine.Color(
-				(float)1,
-				(float)0.3855042,
-				(float)0.2058824,
-				(float)1
+				1f,
+				0.3855042f,
+				0.2058824f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.6745098,
-				(float)0.2196078,
-				(float)0.1254902,
-				(float)1
+				0.6745098f,
+				0.2196078f,
+				0.1254902f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.5254902,
-				(float)0.06666667,
-				(float)0.03137255,
-				(float)1
+				0.5254902f,
+				0.06666667f,
+				0.03137255f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.4485294,
-				(float)0.2191244,
-				(float)0.04287412,
-				(float)1
+				0.4485294f,
+				0.2191244f,
+				0.04287412f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.9852941,
-				(float)0.7834054,
-				(float)0.5071367,
-				(float)1
+				0.9852941f,
+				0.7834054f,
+				0.5071367f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.9485294,
-				(float)0.6559482,
-				(float)0.08369379,
-				(float)1
+				0.9485294f,
+				0.6559482f,
+				0.08369379f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.2138021,
-				(float)0.4485294,
-				(float)0.05276816,
-				(float)1
+				0.2138021f,
+				0.4485294f,
+				0.05276816f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.7568628,
-				(float)0.4235294,
-				(float)0.1372549,
-				(float)1
+				0.7568628f,
+				0.4235294f,
+				0.1372549f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.1920415,
-				(float)0.301897,
-				(float)0.7058823,
-				(float)1
+				0.1920415f,
+				0.301897f,
+				0.7058823f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.7882353,
-				(float)0.8392157,
-				(float)0.9019608,
-				(float)1
+				0.7882353f,
+				0.8392157f,
+				0.9019608f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.4067906,
-				(float)0.4538927,
-				(float)0.4852941,
-				(float)1
+				0.4067906f,
+				0.4538927f,
+				0.4852941f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.2627451,
-				(float)0.1254902,
-				(float)0.1019608,
-				(float)1
+				0.2627451f,
+				0.1254902f,
+				0.1019608f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.7426471,
-				(float)0.08737024,
-				(float)0.1551573,
-				(float)1
+				0.7426471f,
+				0.08737024f,
+				0.1551573f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.8308824,
-				(float)0.5681769,
-				(float)0.8127648,
-				(float)1
+				0.8308824f,
+				0.5681769f,
+				0.8127648f,
+				1f
 			),
 			new UnityEngine.Color(
-				(float)0.319252,
-				(float)0.1371648,
-				(float)0.4338235,
-				(float)1
+				0.319252f,
+				0.1371648f,
+				0.4338235f,
+				1f
 			)
 		};
 	}
