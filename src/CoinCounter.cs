@@ -68,7 +68,7 @@ public class CoinCounter : MonoBehaviour
 		if(type == PowerupType.Coins)
 		{
 			// Adds 100 once. Removing the handler stops any later activation from adding more.
-			_stats.collected += 100;
+			_stats.collected += PlayerPowerupController.COINS_REWARD;
 			AnimateIn();
 			PlayerPowerupController.ON_POWERUP_ACTIVATED.Remove(this.gameObject, "OnPowerupActivated");
 		}

@@ -43,7 +43,7 @@ public class PauseButton : MonoBehaviour
 			if(PlayerPowerupController.ActivePowerup != PowerupType.Sloth)
 				Time.timeScale = 1;
 			else
-				Time.timeScale = 0.5f;
+				Time.timeScale = PlayerPowerupController.SLOTH_SPEED;
 		}
 	}
 

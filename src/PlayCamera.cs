@@ -167,7 +167,7 @@ public class PlayCamera : MonoBehaviour {
 		if (PlayerPowerupController.ActivePowerup == PowerupType.Eagle) {
 			// The eagle zoom overrides the powerup-sequence values set by OnPowerupSequenceStarted
 			// while the eagle is active.
-			maxZoom = minZoom = 10f;
+			maxZoom = minZoom = EAGLE_ZOOM;
 		} else {
 			if (!_inPowerupSequence) {
 				maxZoom = MAX_ZOOM;

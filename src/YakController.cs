@@ -176,7 +176,7 @@ public class YakController : MonoBehaviour {
 	void OnPowerupActivate(PowerupType type) {
 		if (type == PowerupType.Sloth) {
 			// Slows all game time, including fixed steps, while Sloth is active.
-			Time.timeScale = 0.5f;
+			Time.timeScale = PlayerPowerupController.SLOTH_SPEED;
 		}
 	}
 
