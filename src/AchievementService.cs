@@ -174,7 +174,7 @@ public class AchievementService : MonoBehaviour
 		KTGameCenter.SharedCenter().GCUserAuthenticated -= GCAuthentication;
 		KTGameCenter.SharedCenter().GCScoreSubmitted -= ScoreSubmitted;
 		KTGameCenter.SharedCenter().GCAchievementSubmitted -= AchievementSubmitted;
-		KTGameCenter.SharedCenter().GCAchievementsReset -= AchivementsReset;
+		KTGameCenter.SharedCenter().GCAchievementsReset -= AchievementsReset;
 	}
 	
 	IEnumerator RegisterForGameCenter()
@@ -184,7 +184,7 @@ public class AchievementService : MonoBehaviour
 		KTGameCenter.SharedCenter().GCUserAuthenticated += GCAuthentication;
 		KTGameCenter.SharedCenter().GCScoreSubmitted += ScoreSubmitted;
 		KTGameCenter.SharedCenter().GCAchievementSubmitted += AchievementSubmitted;
-		KTGameCenter.SharedCenter().GCAchievementsReset += AchivementsReset;
+		KTGameCenter.SharedCenter().GCAchievementsReset += AchievementsReset;
 	}
 	
 	public static void SubmitAchievement(Achievement a) 
@@ -205,7 +205,7 @@ public class AchievementService : MonoBehaviour
 
 	}
 	
-	public static void ShowAchievments()
+	public static void ShowAchievements()
 	{
 		KTGameCenter.SharedCenter().Authenticate ();
 		if(KTGameCenter.SharedCenter().IsGameCenterAuthenticated())
@@ -243,7 +243,7 @@ public class AchievementService : MonoBehaviour
 		}
 	}
 	
-	private void AchivementsReset(string error)
+	private void AchievementsReset(string error)
 	{
 		Debug.Log("Achievement reset with error= " + error);
 	}

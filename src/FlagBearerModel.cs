@@ -121,7 +121,7 @@ public class FlagBearerModel
 	/// </summary>
 	public static float GetFlagBearerTime(Mountain mountain, Medal medal)
 	{
-		return MedalTimes.QT(mountain, medal);
+		return MedalTimes.QualifyingTime(mountain, medal);
 	}
 
 	/// <summary>

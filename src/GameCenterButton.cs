@@ -16,7 +16,7 @@ public class GameCenterButton : MonoBehaviour {
     }
 
     private void OnButtonClick(){
-        AchievementService.ShowAchievments();
+        AchievementService.ShowAchievements();
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class MedalTimes
 	/// Returns the time limit for a medal on a course, in the same units as stored records. Tighter
 	/// medals get smaller limits, e.g. Eagle is 187 for bronze, 133 for silver and 90 for gold.
 	/// </summary>
-	public static float QT(Mountain mountain, Medal medal){
+	public static float QualifyingTime(Mountain mountain, Medal medal){
 
 		switch(mountain){
 		case Mountain.Tutorial:

@@ -178,8 +178,8 @@ public class PlayerModel
 		SaveLocalData();
 	}
 
-	public static void AddCoins(int ammount){
-		_instance.Data.coins += ammount;
+	public static void AddCoins(int amount){
+		_instance.Data.coins += amount;
 		SaveLocalData();
 	}
 

@@ -18,7 +18,7 @@ public class AchievementTests
 			KTGameCenter.SharedCenter().GCAchievementSubmitted += (id, error) => submitted++;
 			FinishPanelController.NEW_MEDAL_ACHEIVED.Dispatch(Medal.Bronze);
 			Assert.Equal(0, submitted);
-			AchievementService.ShowAchievments();
+			AchievementService.ShowAchievements();
 			FinishPanelController.NEW_MEDAL_ACHEIVED.Dispatch(Medal.Bronze);
 			FinishPanelController.NEW_MEDAL_ACHEIVED.Dispatch(Medal.Silver);
 			Assert.Equal(1, submitted);
