@@ -263,13 +263,11 @@ public class ProfileController : MonoBehaviour {
 
     /* Setup the right event handlers for switch buttons */
     private void SetupSwitches() {        
-        MarketSwitchItem[] rider = PlayerSwitches.GetComponentsInChildren<MarketSwitchItem>();
-        foreach (MarketSwitchItem mt in rider) {
+        foreach (MarketSwitchItem mt in PlayerSwitches.GetComponentsInChildren<MarketSwitchItem>()) {
             Switches.Add(mt);
         }
 
-        MarketSwitchItem[] yak = YakSwitches.GetComponentsInChildren<MarketSwitchItem>();
-        foreach (MarketSwitchItem mt in yak) {
+        foreach (MarketSwitchItem mt in YakSwitches.GetComponentsInChildren<MarketSwitchItem>()) {
             Switches.Add(mt);
         }
 
@@ -281,13 +279,11 @@ public class ProfileController : MonoBehaviour {
     /* Setup the right event handlers for swatches, we want to change the color of all 
      * parts in the class */
     private void SetupSwatches() {
-        SwatchController[] ps = PlayerSwatches.GetComponentsInChildren<SwatchController>();
-        foreach(SwatchController sw in ps){
+        foreach(SwatchController sw in PlayerSwatches.GetComponentsInChildren<SwatchController>()){
             Swatches.Add(sw);
         }
 
-        SwatchController[] ys = YakSwatches.GetComponentsInChildren<SwatchController>();
-        foreach (SwatchController sw in ys) {
+        foreach (SwatchController sw in YakSwatches.GetComponentsInChildren<SwatchController>()) {
             Swatches.Add(sw);
         }
 
@@ -300,14 +296,11 @@ public class ProfileController : MonoBehaviour {
     private void OnSwatchSelected(SwatchController Swatch) {
         List<SkinSlot> slots = MarketConstants.GetClassSlots(Swatch.associatedClass);
         
-        SpineSkinController ps = PlayerSpine.gameObject.GetComponent<SpineSkinController>();
-        ps.RecolorSlots(slots, Swatch.selectedColor);
+        PlayerSpine.gameObject.GetComponent<SpineSkinController>().RecolorSlots(slots, Swatch.selectedColor);
         
-        SpineSkinController ys = YakSpine.gameObject.GetComponent<SpineSkinController>();
-        ys.RecolorSlots(slots, Swatch.selectedColor);
+        YakSpine.gameObject.GetComponent<SpineSkinController>().RecolorSlots(slots, Swatch.selectedColor);
 
-        SpineSkinController ns = NamingSpine.gameObject.GetComponent<SpineSkinController>();
-        ns.RecolorSlots(slots, Swatch.selectedColor);
+        NamingSpine.gameObject.GetComponent<SpineSkinController>().RecolorSlots(slots, Swatch.selectedColor);
     }
 
     /*State Object For This View */
@@ -391,10 +384,9 @@ public class ProfileController : MonoBehaviour {
     private void SwitchToDefaultItem(YakSkinItemClass item) {
         foreach (MarketSwitchItem ms in Switches) {
             if (ms.ID == item) {
-                SwitchButton sb = ms.gameObject.GetComponent<SwitchButton>();
                 // This only sets the button visually. The class change itself is driven directly
                 // by the call below rather than by the switch event.
-                sb.SwitchOn();
+                ms.gameObject.GetComponent<SwitchButton>().SwitchOn();
             }
         }        
         OnClassSwitched(item);
@@ -512,14 +504,11 @@ public class ProfileController : MonoBehaviour {
             skin.Add(item);
         }
 
-        SpineSkinController ps = PlayerSpine.gameObject.GetComponent<SpineSkinController>();
-        ps.ApplySkin(skin, SpineSkinController.SkinType.Full);
+        PlayerSpine.gameObject.GetComponent<SpineSkinController>().ApplySkin(skin, SpineSkinController.SkinType.Full);
 
-        SpineSkinController ys = YakSpine.gameObject.GetComponent<SpineSkinController>();
-        ys.ApplySkin(skin, SpineSkinController.SkinType.Full);
+        YakSpine.gameObject.GetComponent<SpineSkinController>().ApplySkin(skin, SpineSkinController.SkinType.Full);
 
-        SpineSkinController nm = NamingSpine.gameObject.GetComponent<SpineSkinController>();
-        nm.ApplySkin(skin, SpineSkinController.SkinType.Full);
+        NamingSpine.gameObject.GetComponent<SpineSkinController>().ApplySkin(skin, SpineSkinController.SkinType.Full);
     }
     //************************* /ITEM BROWSE *****************************//
 }
