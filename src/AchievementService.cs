@@ -193,8 +193,7 @@ public class AchievementService : MonoBehaviour
 		if(AchievementDone(a))
 			return;
 
-		int i = (int)a;
-		string achievementID = i.ToString();
+		string achievementID = ((int)a).ToString();
 		
 		// If you are not authenticated, it will return, 
 		//by using the check authenticated function
@@ -236,8 +235,7 @@ public class AchievementService : MonoBehaviour
 		Debug.Log("On Achievement Submitted: " + achId + " and error= " + error);
 		if (error == null || error.Length == 0) 
 		{
-			int value = int.Parse(achId);
-			Achievement a = (Achievement)value;
+			Achievement a = (Achievement)int.Parse(achId);
 			Debug.Log("Save Local Achievement: " + a.ToString());
 			SaveLocalAchievement(a);
 		}

@@ -83,6 +83,6 @@ public static class Helpers
 	/// </summary>
 	public static float Round(float value, int digits)
 	{
-		return (float)Math.Round((double)value, digits);
+		return (float)Math.Round(value, digits);
 	}
 }

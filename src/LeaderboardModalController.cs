@@ -88,8 +88,7 @@ public class LeaderboardModalController : MonoBehaviour
         {
             _isEnabled = value;
             _collider.enabled = value;
-            Renderer[] rs = gameObject.GetComponentsInChildren<Renderer>();
-            foreach (Renderer r in rs)
+            foreach (Renderer r in gameObject.GetComponentsInChildren<Renderer>())
             {
                 r.enabled = value;
             }

@@ -50,8 +50,7 @@ public class PlayerModel
 	public static void SwapItem(YakSkinItem item, bool Save = false){
 		YakSkinItemClass _class = MarketConstants.GetSkinItemClass(item);
 		for(int i = 0; i < _instance.Data.skin.Count; i++){
-			YakSkinItem _skinItem = _instance.Data.skin[i];
-			if(MarketConstants.GetSkinItemClass(_skinItem) == _class){
+			if(MarketConstants.GetSkinItemClass(_instance.Data.skin[i]) == _class){
 				_instance.Data.skin[i] = item;
 			}
 		}

@@ -39,8 +39,7 @@ public class ScrollerController : MonoBehaviour
 			ScrollBar.enabled = value;
 			ScrollableArea.enabled = value;
 			// Covers every BoxCollider under this object, not only the scroll bar's.
-			BoxCollider[] colliders = GetComponentsInChildren<BoxCollider>();
-			foreach(BoxCollider collider in colliders)
+			foreach(BoxCollider collider in GetComponentsInChildren<BoxCollider>())
 				collider.enabled = value;
 
 			tk2dSlicedSprite[] sprites = GetComponentsInChildren<tk2dSlicedSprite>();

@@ -36,15 +36,13 @@ public class Signal {
         // A target plus method pair registers once; later Add or AddOnce calls for it do nothing,
         // keeping the first one-shot setting.
         if (!ContainsTarget(Target, Method)) {
-            SignalTarget signalTarget = new SignalTarget(Target, Method, false);
-            signalTargets.Add(signalTarget);
+            signalTargets.Add(new SignalTarget(Target, Method, false));
         }
     }
 
     public void AddOnce(GameObject Target, string Method) {
         if (!ContainsTarget(Target, Method)) {
-            SignalTarget signalTarget = new SignalTarget(Target, Method, true);
-            signalTargets.Add(signalTarget);
+            signalTargets.Add(new SignalTarget(Target, Method, true));
         }
     }
 

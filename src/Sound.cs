@@ -79,8 +79,7 @@ public class Sound : MonoBehaviour
     public static void PlayFromFX(FX[] clips, float volume=1)
     {    
        // An empty array fails on the index, because Random.Range(0, 0) returns 0.
-       FX clip = clips[Random.Range(0, clips.Length)];
-       PlayFX(clip, volume);             
+       PlayFX(clips[Random.Range(0, clips.Length)], volume);             
     }
 
     public static void PlayLoopedFX(FX clip, float volume, int loops, float intervalTime)
@@ -118,8 +117,7 @@ public class Sound : MonoBehaviour
     {      
         // Always restarts from the beginning, and the loop flag stays as last set.
         _instance._currentLoop = track;
-        var clip = Sound.GetSound(track.ToString());
-        _instance.MusicPlayer.clip = clip;
+        _instance.MusicPlayer.clip = Sound.GetSound(track.ToString());
 
         _instance.MusicPlayer.Play();
 

@@ -182,8 +182,7 @@ public class SoundController : MonoBehaviour {
 
 	void PlayRandomGallop() {
 		// Throws if gallops is empty.
-		int i = Random.Range(0, gallops.Length);
-		GallopPlayer.PlayOneShot(gallops[i]);
+		GallopPlayer.PlayOneShot(gallops[Random.Range(0, gallops.Length)]);
 	}
 
 }
