@@ -123,12 +123,12 @@ public class StableController : MonoBehaviour {
 		Mountain[] allMountains = (Mountain[])Enum.GetValues(typeof(Mountain));
 		float amount = 0;
 		float amountPer = 1.96f;
-		foreach(Mountain i in allMountains){
-		   float time = PlayerModel.GetRecord(i);
+		foreach(Mountain mountain in allMountains){
+		   float time = PlayerModel.GetRecord(mountain);
 			if (time == 0)
 				continue;
 			
-			Medal m = FlagBearerModel.GetMedalFromTime(i, time);
+			Medal m = FlagBearerModel.GetMedalFromTime(mountain, time);
 			if (m == Medal.Gold)
 				amount += amountPer * 3;
 			else if (m == Medal.Silver)
