@@ -42,10 +42,8 @@ public class CurrencyService : MonoBehaviour
 	IEnumerator FetchCurrencyFromServer()
 	{
 		Debug.Log("FETCH CURRENCY FROM SERVER");
-		string URL = ROOT + GET_CURRENCY;
-
 		// Start the post and wait for it to return
-		WWW hs_post = new WWW(URL);
+		WWW hs_post = new WWW(ROOT + GET_CURRENCY);
 		yield return hs_post;
 		
 		if(hs_post.error != null)

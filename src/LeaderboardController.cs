@@ -288,8 +288,7 @@ public class LeaderboardController : MonoBehaviour
         {
             float time = Helpers.Round(float.Parse(j.GetField("time").str, CultureInfo.InvariantCulture), 2);
             int id = Convert.ToInt32(j.GetField("id").str);
-            Record r = new Record(id, time, rank);
-            _records.Add(r);
+            _records.Add(new Record(id, time, rank));
             rank++;
         }
 
@@ -310,9 +309,7 @@ public class LeaderboardController : MonoBehaviour
                 rank++;
             }
 
-            Record r = new Record(id, time, rank);
-
-            _records.Add(r);
+            _records.Add(new Record(id, time, rank));
 
             lastTime = time;
         }

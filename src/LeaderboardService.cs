@@ -102,8 +102,7 @@ public class LeaderboardService : MonoBehaviour
 
 	static IEnumerator GetRankFromServer(float record, Mountain mountain, int id)
 	{
-		string URL = ROOT + GET_RANK + "?record=" + record.ToString(CultureInfo.InvariantCulture) + "&mountain=" + (int)mountain + "&id=" + id;
-		WWW hs_post = new WWW(URL);
+		WWW hs_post = new WWW(ROOT + GET_RANK + "?record=" + record.ToString(CultureInfo.InvariantCulture) + "&mountain=" + (int)mountain + "&id=" + id);
 		float timeoutCounter = 0f;
 
 		while (!hs_post.isDone && hs_post.error == null && timeoutCounter < TIMEOUT_LIMIT)
@@ -144,8 +143,7 @@ public class LeaderboardService : MonoBehaviour
 		Debug.Log ("GET RECORDS FROM SERVER: ?mountain=" + (int)mountain + "&record=" + record.ToString(CultureInfo.InvariantCulture) + "&id=" + id);
 		_list.Clear ();
 
-		string URL = ROOT + GET_RECORD + "?mountain=" + (int)mountain + "&record=" + record.ToString(CultureInfo.InvariantCulture) + "&id=" + id;
-		WWW hs_post = new WWW(URL);
+		WWW hs_post = new WWW(ROOT + GET_RECORD + "?mountain=" + (int)mountain + "&record=" + record.ToString(CultureInfo.InvariantCulture) + "&id=" + id);
 		float timeoutCounter = 0f;
 
 		while (!hs_post.isDone && hs_post.error == null && timeoutCounter < TIMEOUT_LIMIT)

@@ -48,11 +48,9 @@ public class SceneManager : MonoBehaviour
         yield return new WaitForSeconds(1);
 
         // Unused assets are freed before the next scene loads rather than after it.
-        AsyncOperation ao2 = Resources.UnloadUnusedAssets();
-        yield return ao2;
+        yield return Resources.UnloadUnusedAssets();
 
-        AsyncOperation ao = Application.LoadLevelAsync(scene);
-        yield return ao;
+        yield return Application.LoadLevelAsync(scene);
 
         ON_ASYNC_SCENE_SELECT.Dispatch(false);
 
