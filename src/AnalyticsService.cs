@@ -52,9 +52,9 @@ public class AnalyticsService : MonoBehaviour
 		TrackEvent(EventCategory.Monetisation, "ProductPurchased", product.iClass.ToString() + ": " + product.label, product.price);
 	}
 
-	private void OnProductEquipt(YakSkinItem i)
+	private void OnProductEquipt(YakSkinItem item)
 	{
-		Product p = MarketConstants.GetProduct(i);
+		Product p = MarketConstants.GetProduct(item);
 		TrackEvent(EventCategory.Monetisation, "ProductEquipped", p.iClass.ToString() + ": " + p.label, p.price);
 	}
 

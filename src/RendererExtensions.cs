@@ -10,7 +10,6 @@ public static class RendererExtensions {
     public static bool IsVisibleFrom(this Renderer renderer, Camera camera) {
         // Frustum planes are rebuilt on every call; the test uses the renderer's world-space
         // bounding box, so it can report true while the object is hidden behind others.
-        Plane[] planes = GeometryUtility.CalculateFrustumPlanes(camera);
-        return GeometryUtility.TestPlanesAABB(planes, renderer.bounds);
+        return GeometryUtility.TestPlanesAABB(GeometryUtility.CalculateFrustumPlanes(camera), renderer.bounds);
     }
 }

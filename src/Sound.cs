@@ -72,8 +72,7 @@ public class Sound : MonoBehaviour
         // force plays the clip even while FX are disabled.
         if (!_instance._fxEnabled && !force) return;
 
-        AudioClip sound = Sound.GetSound(clip.ToString());
-        _instance.OneShotPlayer.PlayOneShot(sound, volume);   
+        _instance.OneShotPlayer.PlayOneShot(Sound.GetSound(clip.ToString()), volume);   
     }
 
     public static void PlayFromFX(FX[] clips, float volume=1)
